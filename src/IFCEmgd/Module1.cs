@@ -1,4 +1,3 @@
-using Microsoft.VisualC;
 using System;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
@@ -69,247 +68,200 @@ internal partial class Module1
     [SuppressUnmanagedCodeSecurity]
     public unsafe static extern void* EncodePointer(void* Ptr);
 
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
+    [DllImport("MSVCR100.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "??3@YAXPEAX@Z", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern unsafe void delete(void* p0);
 
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
+    [DllImport("MSVCR100.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "??2@YAPEAX_K@Z", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* @new(ulong p0);
 
     [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
+    [DllImport("MSVCR100.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "??_V@YAXPEAX@Z", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     internal static extern unsafe void FreeString(sbyte* p0);
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("ifcengine", CallingConvention = CallingConvention.Cdecl, EntryPoint = "SetBehavior", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     internal static extern void SetBehavior(long p0, long p1, long p2);
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("ifcengine", CallingConvention = CallingConvention.Cdecl, EntryPoint = "owlGetModel", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     internal static extern unsafe void owlGetModel(long p0, long* p1);
 
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("MSVCR100.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "fclose", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int fclose(_iobuf* p0);
 
     [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
+    [DllImport("MSVCR100.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "fgetws", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     internal static extern unsafe char* fgetws(char* p0, int p1, _iobuf* p2);
 
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
+    [DllImport("MSVCR100.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "_wfopen_s", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern unsafe int _wfopen_s(_iobuf** p0, char* p1, char* p2);
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("MSVCR100.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "_wcslwr", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     internal static extern unsafe char* _wcslwr(char* p0);
 
-    [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
+    [DllImport("ifcengine", CallingConvention = CallingConvention.Cdecl, EntryPoint = "GetSPFFHeaderItem", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     internal static extern unsafe long GetSPFFHeaderItem(long p0, long p1, long p2, long p3, sbyte** p4);
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("ifcengine", CallingConvention = CallingConvention.Cdecl, EntryPoint = "sdaiOpenModelBNUnicode", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     internal static extern unsafe long sdaiOpenModelBNUnicode(long p0, void* p1, void* p2);
 
     [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
+    [DllImport("ifcengine", CallingConvention = CallingConvention.Cdecl, EntryPoint = "setStringUnicode", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     internal static extern long setStringUnicode(long p0);
 
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("ifcengine", CallingConvention = CallingConvention.Cdecl, EntryPoint = "sdaiCloseModel", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void sdaiCloseModel(long p0);
 
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("ifcengine", CallingConvention = CallingConvention.Cdecl, EntryPoint = "setFormat", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void setFormat(long p0, long p1, long p2);
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("ifcengine", CallingConvention = CallingConvention.Cdecl, EntryPoint = "cleanMemory", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     internal static extern void cleanMemory(long p0, long p1);
 
-    [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
+    [DllImport("ifcengine", CallingConvention = CallingConvention.Cdecl, EntryPoint = "getConceptualFaceEx", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     internal static extern unsafe long getConceptualFaceEx(long p0, long p1, long* p2, long* p3, long* p4, long* p5, long* p6, long* p7, long* p8, long* p9, long* p10, long* p11);
 
-    [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
+    [DllImport("ifcengine", CallingConvention = CallingConvention.Cdecl, EntryPoint = "getConceptualFaceCnt", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     internal static extern long getConceptualFaceCnt(long p0);
 
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("ifcengine", CallingConvention = CallingConvention.Cdecl, EntryPoint = "finalizeModelling", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe long finalizeModelling(long p0, float* p1, long* p2, long p3);
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("ifcengine", CallingConvention = CallingConvention.Cdecl, EntryPoint = "GetBoundingBox", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     internal static extern unsafe void GetBoundingBox(long p0, void* p1, void* p2, void* p3);
 
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
+    [DllImport("ifcengine", CallingConvention = CallingConvention.Cdecl, EntryPoint = "owlGetInstance", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void owlGetInstance(long p0, long p1, long* p2);
 
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("ifcengine", CallingConvention = CallingConvention.Cdecl, EntryPoint = "initializeModellingInstance", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe long initializeModellingInstance(long p0, long* p1, long* p2, double p3, long p4);
 
-    [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
+    [DllImport("ifcengine", CallingConvention = CallingConvention.Cdecl, EntryPoint = "circleSegments", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     internal static extern void circleSegments(long p0, long p1);
 
     [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
+    [DllImport("ifcengine", CallingConvention = CallingConvention.Cdecl, EntryPoint = "sdaiGetEntityExtentBN", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     internal static extern unsafe long* sdaiGetEntityExtentBN(long p0, sbyte* p1);
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("ifcengine", CallingConvention = CallingConvention.Cdecl, EntryPoint = "sdaiGetInstanceType", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     internal static extern long sdaiGetInstanceType(long p0);
 
     [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
+    [DllImport("ifcengine", CallingConvention = CallingConvention.Cdecl, EntryPoint = "sdaiGetEntity", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     internal static extern unsafe long sdaiGetEntity(long p0, sbyte* p1);
 
     [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
+    [DllImport("ifcengine", CallingConvention = CallingConvention.Cdecl, EntryPoint = "engiGetAggrElement", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     internal static extern unsafe void* engiGetAggrElement(long* p0, long p1, long p2, void* p3);
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("ifcengine", CallingConvention = CallingConvention.Cdecl, EntryPoint = "sdaiGetMemberCount", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     internal static extern unsafe long sdaiGetMemberCount(long* p0);
 
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("ifcengine", CallingConvention = CallingConvention.Cdecl, EntryPoint = "sdaiGetAttrBN", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* sdaiGetAttrBN(long p0, sbyte* p1, long p2, void* p3);
 
     [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
+    [DllImport("MSVCR100.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "free", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     internal static extern unsafe void ReleaseString(sbyte* p0);
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("MSVCR100.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "malloc", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     internal static extern unsafe void* AllocateRawMemory(ulong p0);
 
-    [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
+    [DllImport("MSVCR100.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "__CxxUnregisterExceptionObject", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     internal static extern unsafe void __CxxUnregisterExceptionObject(void* p0, int p1);
 
     [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
+    [DllImport("MSVCR100.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "__CxxQueryExceptionSize", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     internal static extern int __CxxQueryExceptionSize();
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("MSVCR100.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "__CxxDetectRethrow", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     internal static extern unsafe int __CxxDetectRethrow(void* p0);
 
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("MSVCR100.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "__CxxRegisterExceptionObject", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int __CxxRegisterExceptionObject(void* p0, void* p1);
 
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
+    [DllImport("MSVCR100.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "__CxxExceptionFilter", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern unsafe int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
 
     [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
+    [DllImport("MSVCR100.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "??0exception@std@@QEAA@AEBV01@@Z", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     internal static extern unsafe exception* ConstructException(exception* p0, exception* p1);
 
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("MSVCR100.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "_CxxThrowException", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("MSVCR100.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "free", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     internal static extern unsafe void FreeRawMemory(void* p0);
 
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
+    [DllImport("MSVCR100.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "memmove", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* memmove(void* p0, void* p1, ulong p2);
 
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("MSVCR100.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "??1exception@std@@UEAA@XZ", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void DestroyException(exception* p0);
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("MSVCR100.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "??0exception@std@@QEAA@AEBQEBD@Z", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     internal static extern unsafe exception* ConstructException(exception* p0, sbyte** p1);
 
-    [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
+    [DllImport("KERNEL32.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "WideCharToMultiByte", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     internal static extern unsafe int WideCharToMultiByte(uint p0, uint p1, char* p2, int p3, sbyte* p4, int p5, sbyte* p6, int* p7);
 
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [DllImport("MSVCR100.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = true, EntryPoint = "_getFiberPtrId")]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* _getFiberPtrId();
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("MSVCR100.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "_amsg_exit", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     internal static extern void _amsg_exit(int p0);
 
     [SuppressUnmanagedCodeSecurity]
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [DllImport("MSVCR100.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = true, EntryPoint = "__security_init_cookie")]
     internal static extern void __security_init_cookie();
 
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
+    [DllImport("KERNEL32.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "Sleep", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void Sleep(uint p0);
 
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("MSVCR100.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "_cexit", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void _cexit();
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("MSVCR100.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "__FrameUnwindFilter", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     internal static extern unsafe int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
 
     [SuppressUnmanagedCodeSecurity]
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
-    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [DllImport("MSVCR100.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "?terminate@@YAXXZ", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     internal static extern void terminate();
 
     internal unsafe static void RemoveColor(STRUCT__COLOR* color)
