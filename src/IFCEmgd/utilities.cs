@@ -566,6 +566,18 @@ public class IFCReader : IDisposable
 
     public void LoadFile(string filename)
     {
+        Module1.CloseIfcFile();
+        using (msclr.interop.marshal_context context = new msclr.interop.marshal_context())
+        {
+            unsafe
+            {
+                char* fileName;
+                char* schemaName;
+                context._clean_up_list.AddLast(new msclr.interop.WideStringNode(&fileName, filename));
+                context._clean_up_list.AddLast(new msclr.interop.WideStringNode(&schemaName, ""));
+                Module1.globalIfcModel = Module1.sdaiOpenModelBNUnicode(0L, fileName, schemaName);
+            }
+        }
     }
 
     protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] Boolean disposing)
