@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using std;
 
 // The members of Module1 that the decompiled file calls but does not hold: the module's IFC state,
 // the STL internals of its trees and strings (Visual C++ 2010 x64 layouts) and the C++/CLI start-up.
