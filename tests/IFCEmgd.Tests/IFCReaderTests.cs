@@ -39,4 +39,15 @@ public class IFCReaderTests
             Assert.Equal(0L, Module1.globalIfcModel);
         }
     }
+
+    [Fact]
+    public unsafe void TheFileNamesMarshalContextCanBeDisposedTwice()
+    {
+        msclr.interop.marshal_context context = new msclr.interop.marshal_context();
+        char* fileName;
+        context._clean_up_list.AddLast(new msclr.interop.WideStringNode(&fileName, Data("house.ifc")));
+
+        context.Dispose();
+        context.Dispose();
+    }
 }
