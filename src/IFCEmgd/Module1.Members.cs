@@ -24,114 +24,114 @@ internal partial class Module1
     }
 
     // Tree nodes: +0 left, +8 parent, +16 right, +24 value, then colour and isnil.
-    internal unsafe static bw._Node** sh(bg* p1)
+    internal unsafe static TreeNod1._Node** sh(Tree1* p1)
     {
-        return LeftOf1((bw._Node*)*(long*)((byte*)p1 + 8));
+        return LeftOf1((TreeNod1._Node*)*(long*)((byte*)p1 + 8));
     }
 
-    internal unsafe static ca._Node** sq(bh* p1)
+    internal unsafe static TreeNod2._Node** sq(Tree2* p1)
     {
-        return LeftOf2((ca._Node*)*(long*)((byte*)p1 + 8));
+        return LeftOf2((TreeNod2._Node*)*(long*)((byte*)p1 + 8));
     }
 
-    internal unsafe static cc._Node** tc(bi* p1)
+    internal unsafe static TreeNod3._Node** tc(Tree3* p1)
     {
-        return LeftOf3((cc._Node*)*(long*)((byte*)p1 + 8));
+        return LeftOf3((TreeNod3._Node*)*(long*)((byte*)p1 + 8));
     }
 
-    internal unsafe static ce._Node** tl(bj* p1)
+    internal unsafe static TreeNod4._Node** tl(Tree4* p1)
     {
-        return LeftOf4((ce._Node*)*(long*)((byte*)p1 + 8));
+        return LeftOf4((TreeNod4._Node*)*(long*)((byte*)p1 + 8));
     }
 
-    internal unsafe static bw._Node** sl(bw._Node* _Pnode)
+    internal unsafe static TreeNod1._Node** sl(TreeNod1._Node* _Pnode)
     {
-        return (bw._Node**)((byte*)_Pnode + 8);
+        return (TreeNod1._Node**)((byte*)_Pnode + 8);
     }
 
-    internal unsafe static bw._Node** sm(bw._Node* _Pnode)
+    internal unsafe static TreeNod1._Node** sm(TreeNod1._Node* _Pnode)
     {
-        return (bw._Node**)((byte*)_Pnode + 16);
+        return (TreeNod1._Node**)((byte*)_Pnode + 16);
     }
 
-    internal unsafe static sbyte* sj(bw._Node* _Pnode)
+    internal unsafe static sbyte* sj(TreeNod1._Node* _Pnode)
     {
         return (sbyte*)_Pnode + 73;
     }
 
-    internal unsafe static cg* ut(bw._Node* _Pnode)
+    internal unsafe static NodeValue1* ut(TreeNod1._Node* _Pnode)
     {
-        return (cg*)((byte*)_Pnode + 24);
+        return (NodeValue1*)((byte*)_Pnode + 24);
     }
 
-    internal unsafe static ca._Node** su(ca._Node* _Pnode)
+    internal unsafe static TreeNod2._Node** su(TreeNod2._Node* _Pnode)
     {
-        return (ca._Node**)((byte*)_Pnode + 8);
+        return (TreeNod2._Node**)((byte*)_Pnode + 8);
     }
 
-    internal unsafe static ca._Node** sv(ca._Node* _Pnode)
+    internal unsafe static TreeNod2._Node** sv(TreeNod2._Node* _Pnode)
     {
-        return (ca._Node**)((byte*)_Pnode + 16);
+        return (TreeNod2._Node**)((byte*)_Pnode + 16);
     }
 
-    internal unsafe static sbyte* ss(ca._Node* _Pnode)
+    internal unsafe static sbyte* ss(TreeNod2._Node* _Pnode)
     {
         return (sbyte*)_Pnode + 41;
     }
 
-    internal unsafe static ci* vc(ca._Node* _Pnode)
+    internal unsafe static NodeValue2* vc(TreeNod2._Node* _Pnode)
     {
-        return (ci*)((byte*)_Pnode + 24);
+        return (NodeValue2*)((byte*)_Pnode + 24);
     }
 
-    internal unsafe static cc._Node** tg(cc._Node* _Pnode)
+    internal unsafe static TreeNod3._Node** tg(TreeNod3._Node* _Pnode)
     {
-        return (cc._Node**)((byte*)_Pnode + 8);
+        return (TreeNod3._Node**)((byte*)_Pnode + 8);
     }
 
-    internal unsafe static cc._Node** th(cc._Node* _Pnode)
+    internal unsafe static TreeNod3._Node** th(TreeNod3._Node* _Pnode)
     {
-        return (cc._Node**)((byte*)_Pnode + 16);
+        return (TreeNod3._Node**)((byte*)_Pnode + 16);
     }
 
-    internal unsafe static sbyte* te(cc._Node* _Pnode)
+    internal unsafe static sbyte* te(TreeNod3._Node* _Pnode)
     {
         return (sbyte*)_Pnode + 33;
     }
 
-    internal unsafe static ce._Node** tp(ce._Node* _Pnode)
+    internal unsafe static TreeNod4._Node** tp(TreeNod4._Node* _Pnode)
     {
-        return (ce._Node**)((byte*)_Pnode + 8);
+        return (TreeNod4._Node**)((byte*)_Pnode + 8);
     }
 
-    internal unsafe static ce._Node** tq(ce._Node* _Pnode)
+    internal unsafe static TreeNod4._Node** tq(TreeNod4._Node* _Pnode)
     {
-        return (ce._Node**)((byte*)_Pnode + 16);
+        return (TreeNod4._Node**)((byte*)_Pnode + 16);
     }
 
-    internal unsafe static sbyte* tn(ce._Node* _Pnode)
+    internal unsafe static sbyte* tn(TreeNod4._Node* _Pnode)
     {
         return (sbyte*)_Pnode + 33;
     }
 
-    internal unsafe static bw._Node* wy(ulong _Count, long p1)
+    internal unsafe static TreeNod1._Node* wy(ulong _Count, long p1)
     {
-        return (bw._Node*)@new(_Count * (ulong)sizeof(bw._Node));
+        return (TreeNod1._Node*)@new(_Count * (ulong)sizeof(TreeNod1._Node));
     }
 
-    internal unsafe static ca._Node* xc(ulong _Count, long p1)
+    internal unsafe static TreeNod2._Node* xc(ulong _Count, long p1)
     {
-        return (ca._Node*)@new(_Count * (ulong)sizeof(ca._Node));
+        return (TreeNod2._Node*)@new(_Count * (ulong)sizeof(TreeNod2._Node));
     }
 
-    internal unsafe static cc._Node* xg(ulong _Count, long p1)
+    internal unsafe static TreeNod3._Node* xg(ulong _Count, long p1)
     {
-        return (cc._Node*)@new(_Count * (ulong)sizeof(cc._Node));
+        return (TreeNod3._Node*)@new(_Count * (ulong)sizeof(TreeNod3._Node));
     }
 
-    internal unsafe static ce._Node* xk(ulong _Count, long p1)
+    internal unsafe static TreeNod4._Node* xk(ulong _Count, long p1)
     {
-        return (ce._Node*)@new(_Count * (ulong)sizeof(ce._Node));
+        return (TreeNod4._Node*)@new(_Count * (ulong)sizeof(TreeNod4._Node));
     }
 
     internal unsafe static char* xl(ulong _Count, long p1)
@@ -139,60 +139,60 @@ internal partial class Module1
         return (char*)@new(_Count * 2uL);
     }
 
-    internal unsafe static bw._Node* ys(bn* p1, be* _Val)
+    internal unsafe static TreeNod1._Node* ys(TreeVal1* p1, Pair1* _Val)
     {
         long head = *(long*)((byte*)p1 + 8);
-        bw._Node* _Pnode = AllocateNode1((bv*)p1, 1uL);
+        TreeNod1._Node* _Pnode = AllocateNode1((NodeAllocator1*)p1, 1uL);
         *(long*)LeftOf1(_Pnode) = head;
         *(long*)sl(_Pnode) = head;
         *(long*)sm(_Pnode) = head;
         *((sbyte*)_Pnode + 72) = 0;
         *sj(_Pnode) = 0;
-        ConstructNodeValue1((NativeRecordB*)p1, ut(_Pnode), _Val);
+        ConstructNodeValue1((ValueAllocator1*)p1, ut(_Pnode), _Val);
         return _Pnode;
     }
 
-    internal unsafe static ca._Node* yy(bp* p1, cr* _Val)
+    internal unsafe static TreeNod2._Node* yy(TreeVal2* p1, Pair2* _Val)
     {
         long head = *(long*)((byte*)p1 + 8);
-        ca._Node* _Pnode = AllocateNode2((bz*)p1, 1uL);
+        TreeNod2._Node* _Pnode = AllocateNode2((NodeAllocator2*)p1, 1uL);
         *(long*)LeftOf2(_Pnode) = head;
         *(long*)su(_Pnode) = head;
         *(long*)sv(_Pnode) = head;
         *((sbyte*)_Pnode + 40) = 0;
         *ss(_Pnode) = 0;
-        ConstructNodeValue2((NativeRecordC*)p1, vc(_Pnode), _Val);
+        ConstructNodeValue2((ValueAllocator2*)p1, vc(_Pnode), _Val);
         return _Pnode;
     }
 
-    internal unsafe static cq* xm(bg* p1, cq* __result, bw._Node* _Newnode, bool _Leftish)
+    internal unsafe static InsertResult1* xm(Tree1* p1, InsertResult1* __result, TreeNod1._Node* _Newnode, bool _Leftish)
     {
-        bw._Node* head = (bw._Node*)*(long*)((byte*)p1 + 8);
-        bw._Node* _Trynode = (bw._Node*)*(long*)sl(head);
-        bw._Node* _Wherenode = head;
+        TreeNod1._Node* head = (TreeNod1._Node*)*(long*)((byte*)p1 + 8);
+        TreeNod1._Node* _Trynode = (TreeNod1._Node*)*(long*)sl(head);
+        TreeNod1._Node* _Wherenode = head;
         bool _Addleft = true;
         while (*sj(_Trynode) == 0)
         {
             _Wherenode = _Trynode;
-            _Addleft = _Leftish ? !LessThan((aw*)p1, KeyOf1(_Trynode), KeyOf1(_Newnode)) : LessThan((aw*)p1, KeyOf1(_Newnode), KeyOf1(_Trynode));
+            _Addleft = _Leftish ? !LessThan((LessLong*)p1, KeyOf1(_Trynode), KeyOf1(_Newnode)) : LessThan((LessLong*)p1, KeyOf1(_Newnode), KeyOf1(_Trynode));
             _Trynode = *(_Addleft ? LeftOf1(_Trynode) : sm(_Trynode));
         }
-        bu _Where;
-        bu _Begin;
-        InitIterator1(&_Where, _Wherenode, (bn*)p1);
-        bool _Inserted = _Addleft && IteratorEquals1((ar*)&_Where, (ar*)TreeBegin1(p1, &_Begin));
+        Iterator1 _Where;
+        Iterator1 _Begin;
+        InitIterator1(&_Where, _Wherenode, (TreeVal1*)p1);
+        bool _Inserted = _Addleft && IteratorEquals1((ConstIterator1*)&_Where, (ConstIterator1*)TreeBegin1(p1, &_Begin));
         if (!_Inserted)
         {
             if (_Addleft)
             {
                 DecrementIterator1(&_Where);
             }
-            _Inserted = LessThan((aw*)p1, KeyOf1(NodeOf1((cm*)&_Where)), KeyOf1(_Newnode));
+            _Inserted = LessThan((LessLong*)p1, KeyOf1(NodeOf1((RawIterator1*)&_Where)), KeyOf1(_Newnode));
         }
         if (!_Inserted)
         {
-            DestroyNodeValue1((NativeRecordB*)p1, ut(_Newnode));
-            DeallocateNode1((bv*)p1, _Newnode, 1uL);
+            DestroyNodeValue1((ValueAllocator1*)p1, ut(_Newnode));
+            DeallocateNode1((NodeAllocator1*)p1, _Newnode, 1uL);
             return MakeInsertResult1(__result, &_Where, &_Inserted);
         }
         *sl(_Newnode) = _Wherenode;
@@ -219,38 +219,38 @@ internal partial class Module1
             }
         }
         *(long*)((byte*)p1 + 16) += 1;
-        InitIterator1(&_Where, _Newnode, (bn*)p1);
+        InitIterator1(&_Where, _Newnode, (TreeVal1*)p1);
         return MakeInsertResult1(__result, &_Where, &_Inserted);
     }
 
-    internal unsafe static cs* xo(bh* p1, cs* __result, ca._Node* _Newnode, bool _Leftish)
+    internal unsafe static InsertResult2* xo(Tree2* p1, InsertResult2* __result, TreeNod2._Node* _Newnode, bool _Leftish)
     {
-        ca._Node* head = (ca._Node*)*(long*)((byte*)p1 + 8);
-        ca._Node* _Trynode = (ca._Node*)*(long*)su(head);
-        ca._Node* _Wherenode = head;
+        TreeNod2._Node* head = (TreeNod2._Node*)*(long*)((byte*)p1 + 8);
+        TreeNod2._Node* _Trynode = (TreeNod2._Node*)*(long*)su(head);
+        TreeNod2._Node* _Wherenode = head;
         bool _Addleft = true;
         while (*ss(_Trynode) == 0)
         {
             _Wherenode = _Trynode;
-            _Addleft = _Leftish ? !LessThan((aw*)p1, KeyOf2(_Trynode), KeyOf2(_Newnode)) : LessThan((aw*)p1, KeyOf2(_Newnode), KeyOf2(_Trynode));
+            _Addleft = _Leftish ? !LessThan((LessLong*)p1, KeyOf2(_Trynode), KeyOf2(_Newnode)) : LessThan((LessLong*)p1, KeyOf2(_Newnode), KeyOf2(_Trynode));
             _Trynode = *(_Addleft ? LeftOf2(_Trynode) : sv(_Trynode));
         }
-        bx _Where;
-        bx _Begin;
-        InitIterator2(&_Where, _Wherenode, (bp*)p1);
-        bool _Inserted = _Addleft && IteratorEquals2((at*)&_Where, (at*)TreeBegin2(p1, &_Begin));
+        Iterator2 _Where;
+        Iterator2 _Begin;
+        InitIterator2(&_Where, _Wherenode, (TreeVal2*)p1);
+        bool _Inserted = _Addleft && IteratorEquals2((ConstIterator2*)&_Where, (ConstIterator2*)TreeBegin2(p1, &_Begin));
         if (!_Inserted)
         {
             if (_Addleft)
             {
                 DecrementIterator2(&_Where);
             }
-            _Inserted = LessThan((aw*)p1, KeyOf2(NodeOf2((cn*)&_Where)), KeyOf2(_Newnode));
+            _Inserted = LessThan((LessLong*)p1, KeyOf2(NodeOf2((RawIterator2*)&_Where)), KeyOf2(_Newnode));
         }
         if (!_Inserted)
         {
-            DestroyNodeValue2((NativeRecordC*)p1, vc(_Newnode));
-            DeallocateNode2((bz*)p1, _Newnode, 1uL);
+            DestroyNodeValue2((ValueAllocator2*)p1, vc(_Newnode));
+            DeallocateNode2((NodeAllocator2*)p1, _Newnode, 1uL);
             return MakeInsertResult2(__result, &_Where, &_Inserted);
         }
         *su(_Newnode) = _Wherenode;
@@ -277,18 +277,18 @@ internal partial class Module1
             }
         }
         *(long*)((byte*)p1 + 16) += 1;
-        InitIterator2(&_Where, _Newnode, (bp*)p1);
+        InitIterator2(&_Where, _Newnode, (TreeVal2*)p1);
         return MakeInsertResult2(__result, &_Where, &_Inserted);
     }
 
-    internal unsafe static bw._Node* abb(bg* p1, long* _Keyval)
+    internal unsafe static TreeNod1._Node* abb(Tree1* p1, long* _Keyval)
     {
-        bw._Node* head = (bw._Node*)*(long*)((byte*)p1 + 8);
-        bw._Node* _Wherenode = head;
-        bw._Node* _Pnode = *sl(head);
+        TreeNod1._Node* head = (TreeNod1._Node*)*(long*)((byte*)p1 + 8);
+        TreeNod1._Node* _Wherenode = head;
+        TreeNod1._Node* _Pnode = *sl(head);
         while (*sj(_Pnode) == 0)
         {
-            if (LessThan((aw*)p1, KeyOf1(_Pnode), _Keyval))
+            if (LessThan((LessLong*)p1, KeyOf1(_Pnode), _Keyval))
             {
                 _Pnode = *sm(_Pnode);
             }
@@ -298,7 +298,7 @@ internal partial class Module1
                 _Pnode = *LeftOf1(_Pnode);
             }
         }
-        if (_Wherenode == head || LessThan((aw*)p1, _Keyval, KeyOf1(_Wherenode)))
+        if (_Wherenode == head || LessThan((LessLong*)p1, _Keyval, KeyOf1(_Wherenode)))
         {
             return head;
         }
@@ -306,10 +306,10 @@ internal partial class Module1
     }
 
     // Destroy a whole tree: each leaf in turn is cut from its parent and freed, then the head.
-    internal unsafe static void pt(bg* p1)
+    internal unsafe static void pt(Tree1* p1)
     {
-        bw._Node* head = (bw._Node*)*(long*)((byte*)p1 + 8);
-        bw._Node* _Pnode = *sl(head);
+        TreeNod1._Node* head = (TreeNod1._Node*)*(long*)((byte*)p1 + 8);
+        TreeNod1._Node* _Pnode = *sl(head);
         while (*sj(_Pnode) == 0)
         {
             if (*sj(*LeftOf1(_Pnode)) == 0)
@@ -322,20 +322,20 @@ internal partial class Module1
             }
             else
             {
-                bw._Node* _Parent = *sl(_Pnode);
+                TreeNod1._Node* _Parent = *sl(_Pnode);
                 *(*LeftOf1(_Parent) == _Pnode ? LeftOf1(_Parent) : sm(_Parent)) = head;
-                DestroyNodeValue1((NativeRecordB*)p1, ut(_Pnode));
-                DeallocateNode1((bv*)p1, _Pnode, 1uL);
+                DestroyNodeValue1((ValueAllocator1*)p1, ut(_Pnode));
+                DeallocateNode1((NodeAllocator1*)p1, _Pnode, 1uL);
                 _Pnode = _Parent;
             }
         }
-        DeallocateNode1((bv*)p1, head, 1uL);
+        DeallocateNode1((NodeAllocator1*)p1, head, 1uL);
     }
 
-    internal unsafe static void pw(bh* p1)
+    internal unsafe static void pw(Tree2* p1)
     {
-        ca._Node* head = (ca._Node*)*(long*)((byte*)p1 + 8);
-        ca._Node* _Pnode = *su(head);
+        TreeNod2._Node* head = (TreeNod2._Node*)*(long*)((byte*)p1 + 8);
+        TreeNod2._Node* _Pnode = *su(head);
         while (*ss(_Pnode) == 0)
         {
             if (*ss(*LeftOf2(_Pnode)) == 0)
@@ -348,20 +348,20 @@ internal partial class Module1
             }
             else
             {
-                ca._Node* _Parent = *su(_Pnode);
+                TreeNod2._Node* _Parent = *su(_Pnode);
                 *(*LeftOf2(_Parent) == _Pnode ? LeftOf2(_Parent) : sv(_Parent)) = head;
-                DestroyNodeValue2((NativeRecordC*)p1, vc(_Pnode));
-                DeallocateNode2((bz*)p1, _Pnode, 1uL);
+                DestroyNodeValue2((ValueAllocator2*)p1, vc(_Pnode));
+                DeallocateNode2((NodeAllocator2*)p1, _Pnode, 1uL);
                 _Pnode = _Parent;
             }
         }
-        DeallocateNode2((bz*)p1, head, 1uL);
+        DeallocateNode2((NodeAllocator2*)p1, head, 1uL);
     }
 
-    internal unsafe static void py(bi* p1)
+    internal unsafe static void py(Tree3* p1)
     {
-        cc._Node* head = (cc._Node*)*(long*)((byte*)p1 + 8);
-        cc._Node* _Pnode = *tg(head);
+        TreeNod3._Node* head = (TreeNod3._Node*)*(long*)((byte*)p1 + 8);
+        TreeNod3._Node* _Pnode = *tg(head);
         while (*te(_Pnode) == 0)
         {
             if (*te(*LeftOf3(_Pnode)) == 0)
@@ -374,20 +374,20 @@ internal partial class Module1
             }
             else
             {
-                cc._Node* _Parent = *tg(_Pnode);
+                TreeNod3._Node* _Parent = *tg(_Pnode);
                 *(*LeftOf3(_Parent) == _Pnode ? LeftOf3(_Parent) : th(_Parent)) = head;
-                DestroyItemValue((NativeRecordD*)p1, (STRUCT__IFC__ITEM**)((byte*)_Pnode + 24));
-                DeallocateNode3((cb*)p1, _Pnode, 1uL);
+                DestroyItemValue((ValueAllocator3*)p1, (STRUCT__IFC__ITEM**)((byte*)_Pnode + 24));
+                DeallocateNode3((NodeAllocator3*)p1, _Pnode, 1uL);
                 _Pnode = _Parent;
             }
         }
-        DeallocateNode3((cb*)p1, head, 1uL);
+        DeallocateNode3((NodeAllocator3*)p1, head, 1uL);
     }
 
-    internal unsafe static void qa(bj* p1)
+    internal unsafe static void qa(Tree4* p1)
     {
-        ce._Node* head = (ce._Node*)*(long*)((byte*)p1 + 8);
-        ce._Node* _Pnode = *tp(head);
+        TreeNod4._Node* head = (TreeNod4._Node*)*(long*)((byte*)p1 + 8);
+        TreeNod4._Node* _Pnode = *tp(head);
         while (*tn(_Pnode) == 0)
         {
             if (*tn(*LeftOf4(_Pnode)) == 0)
@@ -400,82 +400,82 @@ internal partial class Module1
             }
             else
             {
-                ce._Node* _Parent = *tp(_Pnode);
+                TreeNod4._Node* _Parent = *tp(_Pnode);
                 *(*LeftOf4(_Parent) == _Pnode ? LeftOf4(_Parent) : tq(_Parent)) = head;
-                DestroyLongValue((NativeRecordE*)p1, (long*)((byte*)_Pnode + 24));
-                DeallocateNode4((cd*)p1, _Pnode, 1uL);
+                DestroyLongValue((ValueAllocator4*)p1, (long*)((byte*)_Pnode + 24));
+                DeallocateNode4((NodeAllocator4*)p1, _Pnode, 1uL);
                 _Pnode = _Parent;
             }
         }
-        DeallocateNode4((cd*)p1, head, 1uL);
+        DeallocateNode4((NodeAllocator4*)p1, head, 1uL);
     }
 
     // Pairs: pair<long, wstring> has its key at +0 and its wstring at +8; the wstring's capacity is at +40.
-    internal unsafe static bf* yq(bf* p1, long* _Val1, char** _Val2)
+    internal unsafe static PairBase1* yq(PairBase1* p1, long* _Val1, char** _Val2)
     {
         *(long*)p1 = *_Val1;
         *(long*)((byte*)p1 + 40) = 7L;
         pk(p1);
-        ConstructString((NativeBlock40*)((byte*)p1 + 8), *_Val2);
+        ConstructString((wstring*)((byte*)p1 + 8), *_Val2);
         return p1;
     }
 
-    internal unsafe static cv* yw(cv* p1, long* _Val1, STRUCT__IFC__ITEM** _Val2)
+    internal unsafe static PairBase2* yw(PairBase2* p1, long* _Val1, STRUCT__IFC__ITEM** _Val2)
     {
         *(long*)p1 = *_Val1;
         *(long*)((byte*)p1 + 8) = (long)*_Val2;
         return p1;
     }
 
-    internal unsafe static ct* yf(ct* p1, bu* _Val1, bool* _Val2)
+    internal unsafe static InsertResultBase1* yf(InsertResultBase1* p1, Iterator1* _Val1, bool* _Val2)
     {
         *(long*)p1 = *(long*)_Val1;
         *(bool*)((byte*)p1 + 8) = *_Val2;
         return p1;
     }
 
-    internal unsafe static ct* aaa(ct* p1, bu* _Val1, bool* _Val2)
+    internal unsafe static InsertResultBase1* aaa(InsertResultBase1* p1, Iterator1* _Val1, bool* _Val2)
     {
         return yf(p1, _Val1, _Val2);
     }
 
-    internal unsafe static cu* yi(cu* p1, bx* _Val1, bool* _Val2)
+    internal unsafe static InsertResultBase2* yi(InsertResultBase2* p1, Iterator2* _Val1, bool* _Val2)
     {
         *(long*)p1 = *(long*)_Val1;
         *(bool*)((byte*)p1 + 8) = *_Val2;
         return p1;
     }
 
-    internal unsafe static cu* aac(cu* p1, bx* _Val1, bool* _Val2)
+    internal unsafe static InsertResultBase2* aac(InsertResultBase2* p1, Iterator2* _Val1, bool* _Val2)
     {
         return yi(p1, _Val1, _Val2);
     }
 
     // The node value takes the pair's wstring over; the pair is left holding an empty one.
-    internal unsafe static void aad(NativeRecordB* p1, cg* _Pdest, be* _Src)
+    internal unsafe static void aad(ValueAllocator1* p1, NodeValue1* _Pdest, Pair1* _Src)
     {
-        *_Pdest = *(cg*)_Src;
+        *_Pdest = *(NodeValue1*)_Src;
         *(long*)((byte*)_Src + 40) = 7L;
-        pk((bf*)_Src);
+        pk((PairBase1*)_Src);
     }
 
-    internal unsafe static void aae(NativeRecordC* p1, ci* _Pdest, cr* _Src)
+    internal unsafe static void aae(ValueAllocator2* p1, NodeValue2* _Pdest, Pair2* _Src)
     {
-        *_Pdest = *(ci*)_Src;
+        *_Pdest = *(NodeValue2*)_Src;
     }
 
-    internal unsafe static void pk(bf* p1)
+    internal unsafe static void pk(PairBase1* p1)
     {
-        zo((cw*)p1);
+        zo((NodeValueBase1*)p1);
     }
 
-    internal unsafe static void zo(cw* p1)
+    internal unsafe static void zo(NodeValueBase1* p1)
     {
-        NativeBlock40* str = (NativeBlock40*)((byte*)p1 + 8);
+        wstring* str = (wstring*)((byte*)p1 + 8);
         ulong _Res = *(ulong*)((byte*)str + 32);
         if (8uL <= _Res)
         {
-            DeallocateChars((NativeRecordA*)str, qd(str), _Res + 1);
+            DeallocateChars((CharAllocator*)str, qd(str), _Res + 1);
         }
         *(long*)((byte*)str + 32) = 7L;
         *(long*)((byte*)str + 24) = 0L;
@@ -483,15 +483,15 @@ internal partial class Module1
     }
 
     // wstring: +8 inline buffer of 8 chars or the heap pointer, +24 size, +32 capacity.
-    internal unsafe static NativeBlock40* qb(NativeBlock40* p1, char* _Ptr, ulong _Count)
+    internal unsafe static wstring* qb(wstring* p1, char* _Ptr, ulong _Count)
     {
         ulong _Res = *(ulong*)((byte*)p1 + 32);
         if (_Res < _Count)
         {
-            char* _Buf = AllocateChars((NativeRecordA*)p1, (_Count | 7uL) + 1);
+            char* _Buf = AllocateChars((CharAllocator*)p1, (_Count | 7uL) + 1);
             if (8uL <= _Res)
             {
-                DeallocateChars((NativeRecordA*)p1, qd(p1), _Res + 1);
+                DeallocateChars((CharAllocator*)p1, qd(p1), _Res + 1);
             }
             *(long*)((byte*)p1 + 8) = (long)_Buf;
             *(ulong*)((byte*)p1 + 32) = _Count | 7uL;
@@ -502,7 +502,7 @@ internal partial class Module1
         return p1;
     }
 
-    internal unsafe static NativeBlock40* qb(NativeBlock40* p1, NativeBlock40* _Right, ulong _Roff, ulong _Count)
+    internal unsafe static wstring* qb(wstring* p1, wstring* _Right, ulong _Roff, ulong _Count)
     {
         ulong _Num = *(ulong*)((byte*)_Right + 24) - _Roff;
         if (_Num < _Count)
@@ -512,7 +512,7 @@ internal partial class Module1
         return qb(p1, qd(_Right) + _Roff, _Count);
     }
 
-    internal unsafe static char* qd(NativeBlock40* p1)
+    internal unsafe static char* qd(wstring* p1)
     {
         if (8uL <= *(ulong*)((byte*)p1 + 32))
         {
@@ -521,7 +521,7 @@ internal partial class Module1
         return (char*)((byte*)p1 + 8);
     }
 
-    internal unsafe static char* ahm(NativeBlock40* p1)
+    internal unsafe static char* ahm(wstring* p1)
     {
         return qd(p1);
     }

@@ -311,29 +311,29 @@ internal partial class Module1
     {
     }
 
-    internal unsafe static void DestroyMap1(ba* p1)
+    internal unsafe static void DestroyMap1(Map1* p1)
     {
-        pt((bg*)p1);
+        pt((Tree1*)p1);
     }
 
-    internal unsafe static void DestroyMap2(bb* p1)
+    internal unsafe static void DestroyMap2(Map2* p1)
     {
-        pw((bh*)p1);
+        pw((Tree2*)p1);
     }
 
-    internal unsafe static void DestroyMap3(bc* p1)
+    internal unsafe static void DestroyMap3(Set3* p1)
     {
-        py((bi*)p1);
+        py((Tree3*)p1);
     }
 
-    internal unsafe static void DestroyMap4(bd* p1)
+    internal unsafe static void DestroyMap4(Set4* p1)
     {
-        qa((bj*)p1);
+        qa((Tree4*)p1);
     }
 
-    internal unsafe static void DestroyPair1(be* p1)
+    internal unsafe static void DestroyPair1(Pair1* p1)
     {
-        pk((bf*)p1);
+        pk((PairBase1*)p1);
     }
 
     internal unsafe static void CloseIfcFile()
@@ -350,218 +350,218 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static NativeBlock40* ConstructString(NativeBlock40* p1, char* _Ptr)
+    internal unsafe static wstring* ConstructString(wstring* p1, char* _Ptr)
     {
-        NativeBlock40* result = AssignString(p1, _Ptr);
+        wstring* result = AssignString(p1, _Ptr);
         return result;
     }
 
-    internal unsafe static an* GetBeginIterator(NativeBlock40* p1, an* __that)
+    internal unsafe static StringIterator* GetBeginIterator(wstring* p1, StringIterator* __that)
     {
         InitStringIterator(__that, qd(p1), (_Container_base0*)p1);
-        an* result = __that;
+        StringIterator* result = __that;
         return result;
     }
 
-    internal unsafe static NativeBlock40* AssignString(NativeBlock40* p1, char* _Ptr)
+    internal unsafe static wstring* AssignString(wstring* p1, char* _Ptr)
     {
-        NativeBlock40* result = qb(p1, _Ptr, oi(_Ptr));
+        wstring* result = qb(p1, _Ptr, oi(_Ptr));
         return result;
     }
 
-    internal unsafe static void DestroyAllocator(bl* _That)
+    internal unsafe static void DestroyAllocator(Allocator* _That)
     {
     }
 
-    internal unsafe static NativeRecordA* InitAllocatorA(NativeRecordA* p1)
+    internal unsafe static CharAllocator* InitAllocatorA(CharAllocator* p1)
     {
         return p1;
     }
 
     [SpecialName]
-    internal unsafe static NativeRecordA* InitAllocatorA(NativeRecordA* p1, NativeRecordA* _Al)
+    internal unsafe static CharAllocator* InitAllocatorA(CharAllocator* p1, CharAllocator* _Al)
     {
         return p1;
     }
 
-    internal unsafe static NativeRecordB* InitAllocatorB(NativeRecordB* p1)
+    internal unsafe static ValueAllocator1* InitAllocatorB(ValueAllocator1* p1)
     {
         return p1;
     }
 
-    internal unsafe static NativeRecordC* InitAllocatorC(NativeRecordC* p1)
+    internal unsafe static ValueAllocator2* InitAllocatorC(ValueAllocator2* p1)
     {
         return p1;
     }
 
-    internal unsafe static NativeRecordD* InitAllocatorD(NativeRecordD* p1)
+    internal unsafe static ValueAllocator3* InitAllocatorD(ValueAllocator3* p1)
     {
         return p1;
     }
 
-    internal unsafe static NativeRecordE* InitAllocatorE(NativeRecordE* p1)
+    internal unsafe static ValueAllocator4* InitAllocatorE(ValueAllocator4* p1)
     {
         return p1;
     }
 
-    internal unsafe static an* InitStringIterator(an* p1, char* _Parg, _Container_base0* _Pstring)
+    internal unsafe static StringIterator* InitStringIterator(StringIterator* p1, char* _Parg, _Container_base0* _Pstring)
     {
-        InitConstStringIterator((cf*)p1, _Parg, _Pstring);
+        InitConstStringIterator((ConstStringIterator*)p1, _Parg, _Pstring);
         return p1;
     }
 
-    internal unsafe static NativeBlock40* ConstructString(NativeBlock40* p1, NativeBlock40* _Right)
+    internal unsafe static wstring* ConstructString(wstring* p1, wstring* _Right)
     {
-        NativeBlock40* result = CopyString(p1, _Right);
+        wstring* result = CopyString(p1, _Right);
         return result;
     }
 
-    internal unsafe static void DeallocateChars(NativeRecordA* p1, char* _Ptr, ulong __unnamed001)
+    internal unsafe static void DeallocateChars(CharAllocator* p1, char* _Ptr, ulong __unnamed001)
     {
         delete(_Ptr);
     }
 
-    internal unsafe static bu* TreeBegin1(bg* p1, bu* __result)
+    internal unsafe static Iterator1* TreeBegin1(Tree1* p1, Iterator1* __result)
     {
-        InitIterator1(__result, (bw._Node*)*(long*)sh(p1), (bn*)p1);
-        bu* result = __result;
-        return result;
-    }
-
-    [SpecialName]
-    internal unsafe static NativeRecordB* InitAllocatorB(NativeRecordB* p1, NativeRecordB* _Right)
-    {
-        return p1;
-    }
-
-    internal unsafe static void DeallocateNode1(bv* p1, bw._Node* _Ptr, ulong __unnamed001)
-    {
-        delete(_Ptr);
-    }
-
-    internal unsafe static bx* TreeBegin2(bh* p1, bx* __result)
-    {
-        InitIterator2(__result, (ca._Node*)*(long*)sq(p1), (bp*)p1);
-        bx* result = __result;
+        InitIterator1(__result, (TreeNod1._Node*)*(long*)sh(p1), (TreeVal1*)p1);
+        Iterator1* result = __result;
         return result;
     }
 
     [SpecialName]
-    internal unsafe static NativeRecordC* InitAllocatorC(NativeRecordC* p1, NativeRecordC* _Al)
+    internal unsafe static ValueAllocator1* InitAllocatorB(ValueAllocator1* p1, ValueAllocator1* _Right)
     {
         return p1;
     }
 
-    internal unsafe static void DeallocateNode2(bz* p1, ca._Node* _Ptr, ulong __unnamed001)
+    internal unsafe static void DeallocateNode1(NodeAllocator1* p1, TreeNod1._Node* _Ptr, ulong __unnamed001)
     {
         delete(_Ptr);
     }
 
-    internal unsafe static au* TreeBegin3(bi* p1, au* __result)
+    internal unsafe static Iterator2* TreeBegin2(Tree2* p1, Iterator2* __result)
     {
-        InitIterator3(__result, (cc._Node*)*(long*)tc(p1), (br*)p1);
-        au* result = __result;
+        InitIterator2(__result, (TreeNod2._Node*)*(long*)sq(p1), (TreeVal2*)p1);
+        Iterator2* result = __result;
         return result;
     }
 
     [SpecialName]
-    internal unsafe static NativeRecordD* InitAllocatorD(NativeRecordD* p1, NativeRecordD* _Al)
+    internal unsafe static ValueAllocator2* InitAllocatorC(ValueAllocator2* p1, ValueAllocator2* _Al)
     {
         return p1;
     }
 
-    internal unsafe static void DeallocateNode3(cb* p1, cc._Node* _Ptr, ulong __unnamed001)
+    internal unsafe static void DeallocateNode2(NodeAllocator2* p1, TreeNod2._Node* _Ptr, ulong __unnamed001)
     {
         delete(_Ptr);
     }
 
-    internal unsafe static av* TreeBegin4(bj* p1, av* __result)
+    internal unsafe static Iterator3* TreeBegin3(Tree3* p1, Iterator3* __result)
     {
-        InitIterator4(__result, (ce._Node*)*(long*)tl(p1), (bt*)p1);
-        av* result = __result;
+        InitIterator3(__result, (TreeNod3._Node*)*(long*)tc(p1), (TreeVal3*)p1);
+        Iterator3* result = __result;
         return result;
     }
 
     [SpecialName]
-    internal unsafe static NativeRecordE* InitAllocatorE(NativeRecordE* p1, NativeRecordE* _Al)
+    internal unsafe static ValueAllocator3* InitAllocatorD(ValueAllocator3* p1, ValueAllocator3* _Al)
     {
         return p1;
     }
 
-    internal unsafe static void DeallocateNode4(cd* p1, ce._Node* _Ptr, ulong __unnamed001)
+    internal unsafe static void DeallocateNode3(NodeAllocator3* p1, TreeNod3._Node* _Ptr, ulong __unnamed001)
     {
         delete(_Ptr);
     }
 
-    internal unsafe static cf* InitConstStringIterator(cf* p1, char* _Parg, _Container_base0* _Pstring)
+    internal unsafe static Iterator4* TreeBegin4(Tree4* p1, Iterator4* __result)
+    {
+        InitIterator4(__result, (TreeNod4._Node*)*(long*)tl(p1), (TreeVal4*)p1);
+        Iterator4* result = __result;
+        return result;
+    }
+
+    [SpecialName]
+    internal unsafe static ValueAllocator4* InitAllocatorE(ValueAllocator4* p1, ValueAllocator4* _Al)
+    {
+        return p1;
+    }
+
+    internal unsafe static void DeallocateNode4(NodeAllocator4* p1, TreeNod4._Node* _Ptr, ulong __unnamed001)
+    {
+        delete(_Ptr);
+    }
+
+    internal unsafe static ConstStringIterator* InitConstStringIterator(ConstStringIterator* p1, char* _Parg, _Container_base0* _Pstring)
     {
         AdoptIterator((_Iterator_base0*)p1, _Pstring);
         *(long*)p1 = (long)_Parg;
         return p1;
     }
 
-    internal unsafe static NativeBlock40* CopyString(NativeBlock40* p1, NativeBlock40* _Right)
+    internal unsafe static wstring* CopyString(wstring* p1, wstring* _Right)
     {
-        NativeBlock40* result = qb(p1, _Right, 0uL, jj);
+        wstring* result = qb(p1, _Right, 0uL, jj);
         return result;
     }
 
-    internal unsafe static bw._Node** LeftOf1(bw._Node* _Pnode)
+    internal unsafe static TreeNod1._Node** LeftOf1(TreeNod1._Node* _Pnode)
     {
-        bw._Node** result = (bw._Node**)_Pnode;
+        TreeNod1._Node** result = (TreeNod1._Node**)_Pnode;
         return result;
     }
 
-    internal unsafe static bw._Node* AllocateNode1(bv* p1, ulong _Count)
+    internal unsafe static TreeNod1._Node* AllocateNode1(NodeAllocator1* p1, ulong _Count)
     {
-        bw._Node* result = wy(_Count, 0L);
+        TreeNod1._Node* result = wy(_Count, 0L);
         return result;
     }
 
-    internal unsafe static ca._Node** LeftOf2(ca._Node* _Pnode)
+    internal unsafe static TreeNod2._Node** LeftOf2(TreeNod2._Node* _Pnode)
     {
-        ca._Node** result = (ca._Node**)_Pnode;
+        TreeNod2._Node** result = (TreeNod2._Node**)_Pnode;
         return result;
     }
 
-    internal unsafe static ca._Node* AllocateNode2(bz* p1, ulong _Count)
+    internal unsafe static TreeNod2._Node* AllocateNode2(NodeAllocator2* p1, ulong _Count)
     {
-        ca._Node* result = xc(_Count, 0L);
+        TreeNod2._Node* result = xc(_Count, 0L);
         return result;
     }
 
-    internal unsafe static cc._Node** LeftOf3(cc._Node* _Pnode)
+    internal unsafe static TreeNod3._Node** LeftOf3(TreeNod3._Node* _Pnode)
     {
-        cc._Node** result = (cc._Node**)_Pnode;
+        TreeNod3._Node** result = (TreeNod3._Node**)_Pnode;
         return result;
     }
 
-    internal unsafe static cc._Node* AllocateNode3(cb* p1, ulong _Count)
+    internal unsafe static TreeNod3._Node* AllocateNode3(NodeAllocator3* p1, ulong _Count)
     {
-        cc._Node* result = xg(_Count, 0L);
+        TreeNod3._Node* result = xg(_Count, 0L);
         return result;
     }
 
-    internal unsafe static ce._Node** LeftOf4(ce._Node* _Pnode)
+    internal unsafe static TreeNod4._Node** LeftOf4(TreeNod4._Node* _Pnode)
     {
-        ce._Node** result = (ce._Node**)_Pnode;
+        TreeNod4._Node** result = (TreeNod4._Node**)_Pnode;
         return result;
     }
 
-    internal unsafe static ce._Node* AllocateNode4(cd* p1, ulong _Count)
+    internal unsafe static TreeNod4._Node* AllocateNode4(NodeAllocator4* p1, ulong _Count)
     {
-        ce._Node* result = xk(_Count, 0L);
+        TreeNod4._Node* result = xk(_Count, 0L);
         return result;
     }
 
-    internal unsafe static bu* InitIterator1(bu* p1, bw._Node* _Pnode, bn* _Plist)
+    internal unsafe static Iterator1* InitIterator1(Iterator1* p1, TreeNod1._Node* _Pnode, TreeVal1* _Plist)
     {
-        InitConstIterator1((ar*)p1, _Pnode, _Plist);
+        InitConstIterator1((ConstIterator1*)p1, _Pnode, _Plist);
         return p1;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool IteratorEquals1(ar* p1, ar* _Right)
+    internal unsafe static bool IteratorEquals1(ConstIterator1* p1, ConstIterator1* _Right)
     {
         byte result;
         if (*(long*)p1 == *(long*)_Right)
@@ -576,7 +576,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool IteratorsDiffer1(ar* p1, ar* _Right)
+    internal unsafe static bool IteratorsDiffer1(ConstIterator1* p1, ConstIterator1* _Right)
     {
         byte result;
         if (!IteratorEquals1(p1, _Right))
@@ -590,14 +590,14 @@ internal partial class Module1
         return result != 0;
     }
 
-    internal unsafe static bx* InitIterator2(bx* p1, ca._Node* _Pnode, bp* _Plist)
+    internal unsafe static Iterator2* InitIterator2(Iterator2* p1, TreeNod2._Node* _Pnode, TreeVal2* _Plist)
     {
-        InitConstIterator2((at*)p1, _Pnode, _Plist);
+        InitConstIterator2((ConstIterator2*)p1, _Pnode, _Plist);
         return p1;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool IteratorEquals2(at* p1, at* _Right)
+    internal unsafe static bool IteratorEquals2(ConstIterator2* p1, ConstIterator2* _Right)
     {
         byte result;
         if (*(long*)p1 == *(long*)_Right)
@@ -612,7 +612,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool IteratorsDiffer2(at* p1, at* _Right)
+    internal unsafe static bool IteratorsDiffer2(ConstIterator2* p1, ConstIterator2* _Right)
     {
         byte result;
         if (!IteratorEquals2(p1, _Right))
@@ -626,14 +626,14 @@ internal partial class Module1
         return result != 0;
     }
 
-    internal unsafe static au* InitIterator3(au* p1, cc._Node* _Pnode, br* _Plist)
+    internal unsafe static Iterator3* InitIterator3(Iterator3* p1, TreeNod3._Node* _Pnode, TreeVal3* _Plist)
     {
-        InitRawIterator3((co*)p1, _Pnode, _Plist);
+        InitRawIterator3((RawIterator3*)p1, _Pnode, _Plist);
         return p1;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool IteratorEquals3(au* p1, au* _Right)
+    internal unsafe static bool IteratorEquals3(Iterator3* p1, Iterator3* _Right)
     {
         byte result;
         if (*(long*)p1 == *(long*)_Right)
@@ -648,7 +648,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool IteratorsDiffer3(au* p1, au* _Right)
+    internal unsafe static bool IteratorsDiffer3(Iterator3* p1, Iterator3* _Right)
     {
         byte result;
         if (!IteratorEquals3(p1, _Right))
@@ -662,14 +662,14 @@ internal partial class Module1
         return result != 0;
     }
 
-    internal unsafe static av* InitIterator4(av* p1, ce._Node* _Pnode, bt* _Plist)
+    internal unsafe static Iterator4* InitIterator4(Iterator4* p1, TreeNod4._Node* _Pnode, TreeVal4* _Plist)
     {
-        InitRawIterator4((cp*)p1, _Pnode, _Plist);
+        InitRawIterator4((RawIterator4*)p1, _Pnode, _Plist);
         return p1;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool IteratorEquals4(av* p1, av* _Right)
+    internal unsafe static bool IteratorEquals4(Iterator4* p1, Iterator4* _Right)
     {
         byte result;
         if (*(long*)p1 == *(long*)_Right)
@@ -684,7 +684,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool IteratorsDiffer4(av* p1, av* _Right)
+    internal unsafe static bool IteratorsDiffer4(Iterator4* p1, Iterator4* _Right)
     {
         byte result;
         if (!IteratorEquals4(p1, _Right))
@@ -698,211 +698,211 @@ internal partial class Module1
         return result != 0;
     }
 
-    internal unsafe static char* AllocateChars(NativeRecordA* p1, ulong _Count)
+    internal unsafe static char* AllocateChars(CharAllocator* p1, ulong _Count)
     {
         char* result = (char*)xl(_Count, 0L);
         return result;
     }
 
-    internal unsafe static ulong MaxCharCount(NativeRecordA* p1)
+    internal unsafe static ulong MaxCharCount(CharAllocator* p1)
     {
         ulong count = 9223372036854775807uL;
         ulong result = (0uL < count) ? count : 1uL;
         return result;
     }
 
-    internal unsafe static bw._Node* MaxNode1(bw._Node* _Pnode)
+    internal unsafe static TreeNod1._Node* MaxNode1(TreeNod1._Node* _Pnode)
     {
-        while (*sj((bw._Node*)*(long*)sm(_Pnode)) == 0)
+        while (*sj((TreeNod1._Node*)*(long*)sm(_Pnode)) == 0)
         {
-            _Pnode = (bw._Node*)*(long*)sm(_Pnode);
+            _Pnode = (TreeNod1._Node*)*(long*)sm(_Pnode);
         }
         return _Pnode;
     }
 
-    internal unsafe static bw._Node* MinNode1(bw._Node* _Pnode)
+    internal unsafe static TreeNod1._Node* MinNode1(TreeNod1._Node* _Pnode)
     {
-        while (*sj((bw._Node*)*(long*)LeftOf1(_Pnode)) == 0)
+        while (*sj((TreeNod1._Node*)*(long*)LeftOf1(_Pnode)) == 0)
         {
-            _Pnode = (bw._Node*)*(long*)LeftOf1(_Pnode);
+            _Pnode = (TreeNod1._Node*)*(long*)LeftOf1(_Pnode);
         }
         return _Pnode;
     }
 
-    internal unsafe static ch* InitLess1(ch* p1, aw _Parg)
+    internal unsafe static Traits1* InitLess1(Traits1* p1, LessLong _Parg)
     {
         return p1;
     }
 
-    internal unsafe static ca._Node* MaxNode2(ca._Node* _Pnode)
+    internal unsafe static TreeNod2._Node* MaxNode2(TreeNod2._Node* _Pnode)
     {
-        while (*ss((ca._Node*)*(long*)sv(_Pnode)) == 0)
+        while (*ss((TreeNod2._Node*)*(long*)sv(_Pnode)) == 0)
         {
-            _Pnode = (ca._Node*)*(long*)sv(_Pnode);
+            _Pnode = (TreeNod2._Node*)*(long*)sv(_Pnode);
         }
         return _Pnode;
     }
 
-    internal unsafe static ca._Node* MinNode2(ca._Node* _Pnode)
+    internal unsafe static TreeNod2._Node* MinNode2(TreeNod2._Node* _Pnode)
     {
-        while (*ss((ca._Node*)*(long*)LeftOf2(_Pnode)) == 0)
+        while (*ss((TreeNod2._Node*)*(long*)LeftOf2(_Pnode)) == 0)
         {
-            _Pnode = (ca._Node*)*(long*)LeftOf2(_Pnode);
+            _Pnode = (TreeNod2._Node*)*(long*)LeftOf2(_Pnode);
         }
         return _Pnode;
     }
 
-    internal unsafe static cj* InitLess2(cj* p1, aw _Parg)
+    internal unsafe static Traits2* InitLess2(Traits2* p1, LessLong _Parg)
     {
         return p1;
     }
 
-    internal unsafe static cc._Node* MaxNode3(cc._Node* _Pnode)
+    internal unsafe static TreeNod3._Node* MaxNode3(TreeNod3._Node* _Pnode)
     {
-        while (*te((cc._Node*)*(long*)th(_Pnode)) == 0)
+        while (*te((TreeNod3._Node*)*(long*)th(_Pnode)) == 0)
         {
-            _Pnode = (cc._Node*)*(long*)th(_Pnode);
+            _Pnode = (TreeNod3._Node*)*(long*)th(_Pnode);
         }
         return _Pnode;
     }
 
-    internal unsafe static cc._Node* MinNode3(cc._Node* _Pnode)
+    internal unsafe static TreeNod3._Node* MinNode3(TreeNod3._Node* _Pnode)
     {
-        while (*te((cc._Node*)*(long*)LeftOf3(_Pnode)) == 0)
+        while (*te((TreeNod3._Node*)*(long*)LeftOf3(_Pnode)) == 0)
         {
-            _Pnode = (cc._Node*)*(long*)LeftOf3(_Pnode);
+            _Pnode = (TreeNod3._Node*)*(long*)LeftOf3(_Pnode);
         }
         return _Pnode;
     }
 
-    internal unsafe static ck* InitLess3(ck* p1, ax _Parg)
+    internal unsafe static Traits3* InitLess3(Traits3* p1, LessItem _Parg)
     {
         return p1;
     }
 
-    internal unsafe static ce._Node* MaxNode4(ce._Node* _Pnode)
+    internal unsafe static TreeNod4._Node* MaxNode4(TreeNod4._Node* _Pnode)
     {
-        while (*tn((ce._Node*)*(long*)tq(_Pnode)) == 0)
+        while (*tn((TreeNod4._Node*)*(long*)tq(_Pnode)) == 0)
         {
-            _Pnode = (ce._Node*)*(long*)tq(_Pnode);
+            _Pnode = (TreeNod4._Node*)*(long*)tq(_Pnode);
         }
         return _Pnode;
     }
 
-    internal unsafe static ce._Node* MinNode4(ce._Node* _Pnode)
+    internal unsafe static TreeNod4._Node* MinNode4(TreeNod4._Node* _Pnode)
     {
-        while (*tn((ce._Node*)*(long*)LeftOf4(_Pnode)) == 0)
+        while (*tn((TreeNod4._Node*)*(long*)LeftOf4(_Pnode)) == 0)
         {
-            _Pnode = (ce._Node*)*(long*)LeftOf4(_Pnode);
+            _Pnode = (TreeNod4._Node*)*(long*)LeftOf4(_Pnode);
         }
         return _Pnode;
     }
 
-    internal unsafe static cl* InitLess4(cl* p1, aw _Parg)
+    internal unsafe static Traits4* InitLess4(Traits4* p1, LessLong _Parg)
     {
         return p1;
     }
 
-    internal unsafe static ar* InitConstIterator1(ar* p1, bw._Node* _Pnode, bn* _Plist)
+    internal unsafe static ConstIterator1* InitConstIterator1(ConstIterator1* p1, TreeNod1._Node* _Pnode, TreeVal1* _Plist)
     {
-        InitRawIterator1((cm*)p1, _Pnode, _Plist);
+        InitRawIterator1((RawIterator1*)p1, _Pnode, _Plist);
         return p1;
     }
 
-    internal unsafe static ar* IncrementConstIterator1(ar* p1)
+    internal unsafe static ConstIterator1* IncrementConstIterator1(ConstIterator1* p1)
     {
-        NextNode1((cm*)p1);
-        ar* result = p1;
+        NextNode1((RawIterator1*)p1);
+        ConstIterator1* result = p1;
         return result;
     }
 
-    internal unsafe static bw._Node* NodeOf1(cm* p1)
+    internal unsafe static TreeNod1._Node* NodeOf1(RawIterator1* p1)
     {
-        bw._Node* result = (bw._Node*)*(long*)p1;
+        TreeNod1._Node* result = (TreeNod1._Node*)*(long*)p1;
         return result;
     }
 
-    internal unsafe static at* InitConstIterator2(at* p1, ca._Node* _Pnode, bp* _Plist)
+    internal unsafe static ConstIterator2* InitConstIterator2(ConstIterator2* p1, TreeNod2._Node* _Pnode, TreeVal2* _Plist)
     {
-        InitRawIterator2((cn*)p1, _Pnode, _Plist);
+        InitRawIterator2((RawIterator2*)p1, _Pnode, _Plist);
         return p1;
     }
 
-    internal unsafe static at* IncrementConstIterator2(at* p1)
+    internal unsafe static ConstIterator2* IncrementConstIterator2(ConstIterator2* p1)
     {
-        NextNode2((cn*)p1);
-        at* result = p1;
+        NextNode2((RawIterator2*)p1);
+        ConstIterator2* result = p1;
         return result;
     }
 
-    internal unsafe static ca._Node* NodeOf2(cn* p1)
+    internal unsafe static TreeNod2._Node* NodeOf2(RawIterator2* p1)
     {
-        ca._Node* result = (ca._Node*)*(long*)p1;
+        TreeNod2._Node* result = (TreeNod2._Node*)*(long*)p1;
         return result;
     }
 
-    internal unsafe static au* IncrementIterator3(au* p1)
+    internal unsafe static Iterator3* IncrementIterator3(Iterator3* p1)
     {
-        NextNode3((co*)p1);
-        au* result = p1;
+        NextNode3((RawIterator3*)p1);
+        Iterator3* result = p1;
         return result;
     }
 
-    internal unsafe static co* InitRawIterator3(co* p1, cc._Node* _Pnode, br* _Plist)
+    internal unsafe static RawIterator3* InitRawIterator3(RawIterator3* p1, TreeNod3._Node* _Pnode, TreeVal3* _Plist)
     {
         *(long*)p1 = (long)_Pnode;
         AdoptIterator((_Iterator_base0*)p1, _Plist);
         return p1;
     }
 
-    internal unsafe static cc._Node* NodeOf3(co* p1)
+    internal unsafe static TreeNod3._Node* NodeOf3(RawIterator3* p1)
     {
-        cc._Node* result = (cc._Node*)*(long*)p1;
+        TreeNod3._Node* result = (TreeNod3._Node*)*(long*)p1;
         return result;
     }
 
-    internal unsafe static av* IncrementIterator4(av* p1)
+    internal unsafe static Iterator4* IncrementIterator4(Iterator4* p1)
     {
-        NextNode4((cp*)p1);
-        av* result = p1;
+        NextNode4((RawIterator4*)p1);
+        Iterator4* result = p1;
         return result;
     }
 
-    internal unsafe static cp* InitRawIterator4(cp* p1, ce._Node* _Pnode, bt* _Plist)
+    internal unsafe static RawIterator4* InitRawIterator4(RawIterator4* p1, TreeNod4._Node* _Pnode, TreeVal4* _Plist)
     {
         *(long*)p1 = (long)_Pnode;
         AdoptIterator((_Iterator_base0*)p1, _Plist);
         return p1;
     }
 
-    internal unsafe static ce._Node* NodeOf4(cp* p1)
+    internal unsafe static TreeNod4._Node* NodeOf4(RawIterator4* p1)
     {
-        ce._Node* result = (ce._Node*)*(long*)p1;
+        TreeNod4._Node* result = (TreeNod4._Node*)*(long*)p1;
         return result;
     }
 
-    internal unsafe static cm* InitRawIterator1(cm* p1, bw._Node* _Pnode, bn* _Plist)
+    internal unsafe static RawIterator1* InitRawIterator1(RawIterator1* p1, TreeNod1._Node* _Pnode, TreeVal1* _Plist)
     {
         *(long*)p1 = (long)_Pnode;
         AdoptIterator((_Iterator_base0*)p1, _Plist);
         return p1;
     }
 
-    internal unsafe static cm* NextNode1(cm* p1)
+    internal unsafe static RawIterator1* NextNode1(RawIterator1* p1)
     {
-        if (*sj((bw._Node*)*(long*)p1) != 0)
+        if (*sj((TreeNod1._Node*)*(long*)p1) != 0)
         {
         }
-        else if (*sj((bw._Node*)*(long*)sm((bw._Node*)*(long*)p1)) == 0)
+        else if (*sj((TreeNod1._Node*)*(long*)sm((TreeNod1._Node*)*(long*)p1)) == 0)
         {
-            *(long*)p1 = (long)MinNode1((bw._Node*)*(long*)sm((bw._Node*)*(long*)p1));
+            *(long*)p1 = (long)MinNode1((TreeNod1._Node*)*(long*)sm((TreeNod1._Node*)*(long*)p1));
         }
         else
         {
-            bw._Node* _Pnodea;
+            TreeNod1._Node* _Pnodea;
             while (true)
             {
-                _Pnodea = (bw._Node*)*(long*)sl((bw._Node*)*(long*)p1);
+                _Pnodea = (TreeNod1._Node*)*(long*)sl((TreeNod1._Node*)*(long*)p1);
                 if (*sj(_Pnodea) != 0 || *(long*)p1 != *(long*)sm(_Pnodea))
                 {
                     break;
@@ -914,28 +914,28 @@ internal partial class Module1
         return p1;
     }
 
-    internal unsafe static cn* InitRawIterator2(cn* p1, ca._Node* _Pnode, bp* _Plist)
+    internal unsafe static RawIterator2* InitRawIterator2(RawIterator2* p1, TreeNod2._Node* _Pnode, TreeVal2* _Plist)
     {
         *(long*)p1 = (long)_Pnode;
         AdoptIterator((_Iterator_base0*)p1, _Plist);
         return p1;
     }
 
-    internal unsafe static cn* NextNode2(cn* p1)
+    internal unsafe static RawIterator2* NextNode2(RawIterator2* p1)
     {
-        if (*ss((ca._Node*)*(long*)p1) != 0)
+        if (*ss((TreeNod2._Node*)*(long*)p1) != 0)
         {
         }
-        else if (*ss((ca._Node*)*(long*)sv((ca._Node*)*(long*)p1)) == 0)
+        else if (*ss((TreeNod2._Node*)*(long*)sv((TreeNod2._Node*)*(long*)p1)) == 0)
         {
-            *(long*)p1 = (long)MinNode2((ca._Node*)*(long*)sv((ca._Node*)*(long*)p1));
+            *(long*)p1 = (long)MinNode2((TreeNod2._Node*)*(long*)sv((TreeNod2._Node*)*(long*)p1));
         }
         else
         {
-            ca._Node* _Pnodea;
+            TreeNod2._Node* _Pnodea;
             while (true)
             {
-                _Pnodea = (ca._Node*)*(long*)su((ca._Node*)*(long*)p1);
+                _Pnodea = (TreeNod2._Node*)*(long*)su((TreeNod2._Node*)*(long*)p1);
                 if (*ss(_Pnodea) != 0 || *(long*)p1 != *(long*)sv(_Pnodea))
                 {
                     break;
@@ -947,21 +947,21 @@ internal partial class Module1
         return p1;
     }
 
-    internal unsafe static co* NextNode3(co* p1)
+    internal unsafe static RawIterator3* NextNode3(RawIterator3* p1)
     {
-        if (*te((cc._Node*)*(long*)p1) != 0)
+        if (*te((TreeNod3._Node*)*(long*)p1) != 0)
         {
         }
-        else if (*te((cc._Node*)*(long*)th((cc._Node*)*(long*)p1)) == 0)
+        else if (*te((TreeNod3._Node*)*(long*)th((TreeNod3._Node*)*(long*)p1)) == 0)
         {
-            *(long*)p1 = (long)MinNode3((cc._Node*)*(long*)th((cc._Node*)*(long*)p1));
+            *(long*)p1 = (long)MinNode3((TreeNod3._Node*)*(long*)th((TreeNod3._Node*)*(long*)p1));
         }
         else
         {
-            cc._Node* _Pnodea;
+            TreeNod3._Node* _Pnodea;
             while (true)
             {
-                _Pnodea = (cc._Node*)*(long*)tg((cc._Node*)*(long*)p1);
+                _Pnodea = (TreeNod3._Node*)*(long*)tg((TreeNod3._Node*)*(long*)p1);
                 if (*te(_Pnodea) != 0 || *(long*)p1 != *(long*)th(_Pnodea))
                 {
                     break;
@@ -973,21 +973,21 @@ internal partial class Module1
         return p1;
     }
 
-    internal unsafe static cp* NextNode4(cp* p1)
+    internal unsafe static RawIterator4* NextNode4(RawIterator4* p1)
     {
-        if (*tn((ce._Node*)*(long*)p1) != 0)
+        if (*tn((TreeNod4._Node*)*(long*)p1) != 0)
         {
         }
-        else if (*tn((ce._Node*)*(long*)tq((ce._Node*)*(long*)p1)) == 0)
+        else if (*tn((TreeNod4._Node*)*(long*)tq((TreeNod4._Node*)*(long*)p1)) == 0)
         {
-            *(long*)p1 = (long)MinNode4((ce._Node*)*(long*)tq((ce._Node*)*(long*)p1));
+            *(long*)p1 = (long)MinNode4((TreeNod4._Node*)*(long*)tq((TreeNod4._Node*)*(long*)p1));
         }
         else
         {
-            ce._Node* _Pnodea;
+            TreeNod4._Node* _Pnodea;
             while (true)
             {
-                _Pnodea = (ce._Node*)*(long*)tp((ce._Node*)*(long*)p1);
+                _Pnodea = (TreeNod4._Node*)*(long*)tp((TreeNod4._Node*)*(long*)p1);
                 if (*tn(_Pnodea) != 0 || *(long*)p1 != *(long*)tq(_Pnodea))
                 {
                     break;
@@ -999,34 +999,34 @@ internal partial class Module1
         return p1;
     }
 
-    internal unsafe static be* InitPair1(be* p1, long* _Val1, char** _Val2)
+    internal unsafe static Pair1* InitPair1(Pair1* p1, long* _Val1, char** _Val2)
     {
-        yq((bf*)p1, MoveLong(_Val1), MoveChars(_Val2));
+        yq((PairBase1*)p1, MoveLong(_Val1), MoveChars(_Val2));
         return p1;
     }
 
-    internal unsafe static cq* InsertPair1(bg* p1, cq* __result1, be* _Val)
+    internal unsafe static InsertResult1* InsertPair1(Tree1* p1, InsertResult1* __result1, Pair1* _Val)
     {
-        xm(p1, __result1, ys((bn*)p1, MovePair1(_Val)), false);
-        cq* result = __result1;
+        xm(p1, __result1, ys((TreeVal1*)p1, MovePair1(_Val)), false);
+        InsertResult1* result = __result1;
         return result;
     }
 
-    internal unsafe static cr* InitPair2(cr* p1, long* _Val1, STRUCT__IFC__ITEM** _Val2)
+    internal unsafe static Pair2* InitPair2(Pair2* p1, long* _Val1, STRUCT__IFC__ITEM** _Val2)
     {
-        yw((cv*)p1, MoveLong(_Val1), MoveItem(_Val2));
+        yw((PairBase2*)p1, MoveLong(_Val1), MoveItem(_Val2));
         return p1;
     }
 
-    internal unsafe static cs* InsertPair2(bh* p1, cs* __result1, cr* _Val)
+    internal unsafe static InsertResult2* InsertPair2(Tree2* p1, InsertResult2* __result1, Pair2* _Val)
     {
-        xo(p1, __result1, yy((bp*)p1, MovePair2(_Val)), false);
-        cs* result = __result1;
+        xo(p1, __result1, yy((TreeVal2*)p1, MovePair2(_Val)), false);
+        InsertResult2* result = __result1;
         return result;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool AllocatorsDiffer(NativeRecordA* _Left, NativeRecordA* _Right)
+    internal unsafe static bool AllocatorsDiffer(CharAllocator* _Left, CharAllocator* _Right)
     {
         byte result;
         if (!AllocatorsEqual(_Left, _Right))
@@ -1040,46 +1040,46 @@ internal partial class Module1
         return result != 0;
     }
 
-    internal unsafe static NativeRecordA* ForwardAllocator(NativeRecordA* _Arg)
+    internal unsafe static CharAllocator* ForwardAllocator(CharAllocator* _Arg)
     {
-        NativeRecordA* result = _Arg;
+        CharAllocator* result = _Arg;
         return result;
     }
 
-    internal unsafe static NativeBlock40* ForwardString(NativeBlock40* _Arg)
+    internal unsafe static wstring* ForwardString(wstring* _Arg)
     {
-        NativeBlock40* result = _Arg;
+        wstring* result = _Arg;
         return result;
     }
 
-    internal unsafe static cg* ForwardNodeValue1(cg* _Val)
+    internal unsafe static NodeValue1* ForwardNodeValue1(NodeValue1* _Val)
     {
-        cg* result = _Val;
+        NodeValue1* result = _Val;
         return result;
     }
 
-    internal unsafe static void DestroyNodeValue1(NativeRecordB* _Alval, cg* _Pdest)
+    internal unsafe static void DestroyNodeValue1(ValueAllocator1* _Alval, NodeValue1* _Pdest)
     {
         DestroyValue1(_Alval, _Pdest);
     }
 
-    internal unsafe static bv* InitTreeVal1(bv* p1, NativeRecordB* p2)
+    internal unsafe static NodeAllocator1* InitTreeVal1(NodeAllocator1* p1, ValueAllocator1* p2)
     {
         return p1;
     }
 
-    internal unsafe static ci* ForwardNodeValue2(ci* _Val)
+    internal unsafe static NodeValue2* ForwardNodeValue2(NodeValue2* _Val)
     {
-        ci* result = _Val;
+        NodeValue2* result = _Val;
         return result;
     }
 
-    internal unsafe static void DestroyNodeValue2(NativeRecordC* _Alval, ci* _Pdest)
+    internal unsafe static void DestroyNodeValue2(ValueAllocator2* _Alval, NodeValue2* _Pdest)
     {
         DestroyValue2(_Alval, _Pdest);
     }
 
-    internal unsafe static bz* InitTreeVal2(bz* p1, NativeRecordC* p2)
+    internal unsafe static NodeAllocator2* InitTreeVal2(NodeAllocator2* p1, ValueAllocator2* p2)
     {
         return p1;
     }
@@ -1090,12 +1090,12 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static void DestroyItemValue(NativeRecordD* _Alval, STRUCT__IFC__ITEM** _Pdest)
+    internal unsafe static void DestroyItemValue(ValueAllocator3* _Alval, STRUCT__IFC__ITEM** _Pdest)
     {
         DestroyValue3(_Alval, _Pdest);
     }
 
-    internal unsafe static cb* InitTreeVal3(cb* p1, NativeRecordD* p2)
+    internal unsafe static NodeAllocator3* InitTreeVal3(NodeAllocator3* p1, ValueAllocator3* p2)
     {
         return p1;
     }
@@ -1106,38 +1106,38 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static void DestroyLongValue(NativeRecordE* _Alval, long* _Pdest)
+    internal unsafe static void DestroyLongValue(ValueAllocator4* _Alval, long* _Pdest)
     {
         DestroyValue4(_Alval, _Pdest);
     }
 
-    internal unsafe static cd* InitTreeVal4(cd* p1, NativeRecordE* p2)
+    internal unsafe static NodeAllocator4* InitTreeVal4(NodeAllocator4* p1, ValueAllocator4* p2)
     {
         return p1;
     }
 
-    internal unsafe static void DestroyValue1(NativeRecordB* p1, cg* _Ptr)
+    internal unsafe static void DestroyValue1(ValueAllocator1* p1, NodeValue1* _Ptr)
     {
         DestructPair1(_Ptr);
     }
 
-    internal unsafe static void DestroyValue2(NativeRecordC* p1, ci* _Ptr)
+    internal unsafe static void DestroyValue2(ValueAllocator2* p1, NodeValue2* _Ptr)
     {
         DestructPair2(_Ptr);
     }
 
-    internal unsafe static void DestroyValue3(NativeRecordD* p1, STRUCT__IFC__ITEM** _Ptr)
+    internal unsafe static void DestroyValue3(ValueAllocator3* p1, STRUCT__IFC__ITEM** _Ptr)
     {
         DestructItem(_Ptr);
     }
 
-    internal unsafe static void DestroyValue4(NativeRecordE* p1, long* _Ptr)
+    internal unsafe static void DestroyValue4(ValueAllocator4* p1, long* _Ptr)
     {
         DestructLong(_Ptr);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool StringIteratorsDiffer(cf* p1, cf* _Right)
+    internal unsafe static bool StringIteratorsDiffer(ConstStringIterator* p1, ConstStringIterator* _Right)
     {
         byte result;
         if (!StringIteratorsEqual(p1, _Right))
@@ -1151,14 +1151,14 @@ internal partial class Module1
         return result != 0;
     }
 
-    internal unsafe static long* KeyOf1(bw._Node* _Pnode)
+    internal unsafe static long* KeyOf1(TreeNod1._Node* _Pnode)
     {
         long* result = KeyFromValue1(ut(_Pnode));
         return result;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool LessThan(aw* p1, long* _Left, long* _Right)
+    internal unsafe static bool LessThan(LessLong* p1, long* _Left, long* _Right)
     {
         byte result;
         if (*_Left < *_Right)
@@ -1172,27 +1172,27 @@ internal partial class Module1
         return result != 0;
     }
 
-    internal unsafe static long* KeyOf2(ca._Node* _Pnode)
+    internal unsafe static long* KeyOf2(TreeNod2._Node* _Pnode)
     {
         long* result = KeyFromValue2(vc(_Pnode));
         return result;
     }
 
-    internal unsafe static cq* InitInsertResult1(cq* p1, bu* _Val1, bool* _Val2)
+    internal unsafe static InsertResult1* InitInsertResult1(InsertResult1* p1, Iterator1* _Val1, bool* _Val2)
     {
-        yf((ct*)p1, MoveIterator1(_Val1), MoveFlag(_Val2));
+        yf((InsertResultBase1*)p1, MoveIterator1(_Val1), MoveFlag(_Val2));
         return p1;
     }
 
-    internal unsafe static bu* DecrementIterator1(bu* p1)
+    internal unsafe static Iterator1* DecrementIterator1(Iterator1* p1)
     {
-        DecrementConstIterator1((ar*)p1);
-        bu* result = p1;
+        DecrementConstIterator1((ConstIterator1*)p1);
+        Iterator1* result = p1;
         return result;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool StringIteratorsEqual(cf* p1, cf* _Right)
+    internal unsafe static bool StringIteratorsEqual(ConstStringIterator* p1, ConstStringIterator* _Right)
     {
         CheckCompatible(p1, _Right);
         byte result;
@@ -1207,74 +1207,74 @@ internal partial class Module1
         return result != 0;
     }
 
-    internal unsafe static cs* InitInsertResult2(cs* p1, bx* _Val1, bool* _Val2)
+    internal unsafe static InsertResult2* InitInsertResult2(InsertResult2* p1, Iterator2* _Val1, bool* _Val2)
     {
-        yi((cu*)p1, MoveIterator2(_Val1), MoveFlag(_Val2));
+        yi((InsertResultBase2*)p1, MoveIterator2(_Val1), MoveFlag(_Val2));
         return p1;
     }
 
-    internal unsafe static bx* DecrementIterator2(bx* p1)
+    internal unsafe static Iterator2* DecrementIterator2(Iterator2* p1)
     {
-        DecrementConstIterator2((at*)p1);
-        bx* result = p1;
+        DecrementConstIterator2((ConstIterator2*)p1);
+        Iterator2* result = p1;
         return result;
     }
 
-    internal unsafe static ar* DecrementConstIterator1(ar* p1)
+    internal unsafe static ConstIterator1* DecrementConstIterator1(ConstIterator1* p1)
     {
-        PreviousNode1((cm*)p1);
-        ar* result = p1;
+        PreviousNode1((RawIterator1*)p1);
+        ConstIterator1* result = p1;
         return result;
     }
 
-    internal unsafe static void CheckCompatible(cf* p1, cf* p2)
+    internal unsafe static void CheckCompatible(ConstStringIterator* p1, ConstStringIterator* p2)
     {
     }
 
-    internal unsafe static at* DecrementConstIterator2(at* p1)
+    internal unsafe static ConstIterator2* DecrementConstIterator2(ConstIterator2* p1)
     {
-        PreviousNode2((cn*)p1);
-        at* result = p1;
+        PreviousNode2((RawIterator2*)p1);
+        ConstIterator2* result = p1;
         return result;
     }
 
-    internal unsafe static ulong MaxNodeCount1(NativeRecordB* p1)
+    internal unsafe static ulong MaxNodeCount1(ValueAllocator1* p1)
     {
         ulong count = 384307168202282325uL;
         ulong result = (0uL < count) ? count : 1uL;
         return result;
     }
 
-    internal unsafe static ulong MaxNodeCount2(NativeRecordC* p1)
+    internal unsafe static ulong MaxNodeCount2(ValueAllocator2* p1)
     {
         ulong count = 1152921504606846975uL;
         ulong result = (0uL < count) ? count : 1uL;
         return result;
     }
 
-    internal unsafe static cm* PreviousNode1(cm* p1)
+    internal unsafe static RawIterator1* PreviousNode1(RawIterator1* p1)
     {
-        bw._Node* _Pnodea;
-        if (*sj((bw._Node*)*(long*)p1) != 0)
+        TreeNod1._Node* _Pnodea;
+        if (*sj((TreeNod1._Node*)*(long*)p1) != 0)
         {
-            *(long*)p1 = *(long*)sm((bw._Node*)*(long*)p1);
+            *(long*)p1 = *(long*)sm((TreeNod1._Node*)*(long*)p1);
         }
-        else if (*sj((bw._Node*)*(long*)LeftOf1((bw._Node*)*(long*)p1)) == 0)
+        else if (*sj((TreeNod1._Node*)*(long*)LeftOf1((TreeNod1._Node*)*(long*)p1)) == 0)
         {
-            *(long*)p1 = (long)MaxNode1((bw._Node*)*(long*)LeftOf1((bw._Node*)*(long*)p1));
+            *(long*)p1 = (long)MaxNode1((TreeNod1._Node*)*(long*)LeftOf1((TreeNod1._Node*)*(long*)p1));
         }
         else
         {
             while (true)
             {
-                _Pnodea = (bw._Node*)*(long*)sl((bw._Node*)*(long*)p1);
+                _Pnodea = (TreeNod1._Node*)*(long*)sl((TreeNod1._Node*)*(long*)p1);
                 if (*sj(_Pnodea) != 0 || *(long*)p1 != *(long*)LeftOf1(_Pnodea))
                 {
                     break;
                 }
                 *(long*)p1 = (long)_Pnodea;
             }
-            if (*sj((bw._Node*)*(long*)p1) == 0)
+            if (*sj((TreeNod1._Node*)*(long*)p1) == 0)
             {
                 *(long*)p1 = (long)_Pnodea;
             }
@@ -1282,29 +1282,29 @@ internal partial class Module1
         return p1;
     }
 
-    internal unsafe static cn* PreviousNode2(cn* p1)
+    internal unsafe static RawIterator2* PreviousNode2(RawIterator2* p1)
     {
-        ca._Node* _Pnodea;
-        if (*ss((ca._Node*)*(long*)p1) != 0)
+        TreeNod2._Node* _Pnodea;
+        if (*ss((TreeNod2._Node*)*(long*)p1) != 0)
         {
-            *(long*)p1 = *(long*)sv((ca._Node*)*(long*)p1);
+            *(long*)p1 = *(long*)sv((TreeNod2._Node*)*(long*)p1);
         }
-        else if (*ss((ca._Node*)*(long*)LeftOf2((ca._Node*)*(long*)p1)) == 0)
+        else if (*ss((TreeNod2._Node*)*(long*)LeftOf2((TreeNod2._Node*)*(long*)p1)) == 0)
         {
-            *(long*)p1 = (long)MaxNode2((ca._Node*)*(long*)LeftOf2((ca._Node*)*(long*)p1));
+            *(long*)p1 = (long)MaxNode2((TreeNod2._Node*)*(long*)LeftOf2((TreeNod2._Node*)*(long*)p1));
         }
         else
         {
             while (true)
             {
-                _Pnodea = (ca._Node*)*(long*)su((ca._Node*)*(long*)p1);
+                _Pnodea = (TreeNod2._Node*)*(long*)su((TreeNod2._Node*)*(long*)p1);
                 if (*ss(_Pnodea) != 0 || *(long*)p1 != *(long*)LeftOf2(_Pnodea))
                 {
                     break;
                 }
                 *(long*)p1 = (long)_Pnodea;
             }
-            if (*ss((ca._Node*)*(long*)p1) == 0)
+            if (*ss((TreeNod2._Node*)*(long*)p1) == 0)
             {
                 *(long*)p1 = (long)_Pnodea;
             }
@@ -1324,9 +1324,9 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static be* MovePair1(be* _Arg)
+    internal unsafe static Pair1* MovePair1(Pair1* _Arg)
     {
-        be* result = _Arg;
+        Pair1* result = _Arg;
         return result;
     }
 
@@ -1336,14 +1336,14 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static cr* MovePair2(cr* _Arg)
+    internal unsafe static Pair2* MovePair2(Pair2* _Arg)
     {
-        cr* result = _Arg;
+        Pair2* result = _Arg;
         return result;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool AllocatorsEqual(NativeRecordA* p1, NativeRecordA* p2)
+    internal unsafe static bool AllocatorsEqual(CharAllocator* p1, CharAllocator* p2)
     {
         return true;
     }
@@ -1354,36 +1354,36 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static long* KeyFromValue1(cg* _Val)
+    internal unsafe static long* KeyFromValue1(NodeValue1* _Val)
     {
         long* result = (long*)_Val;
         return result;
     }
 
-    internal unsafe static cq* MakeInsertResult1(cq* p1, bu* _Val1, bool* _Val2)
+    internal unsafe static InsertResult1* MakeInsertResult1(InsertResult1* p1, Iterator1* _Val1, bool* _Val2)
     {
-        aaa((ct*)p1, ForwardIterator1(_Val1), ForwardFlag(_Val2));
+        aaa((InsertResultBase1*)p1, ForwardIterator1(_Val1), ForwardFlag(_Val2));
         return p1;
     }
 
-    internal unsafe static void DestructPair1(cg* _Ptr)
+    internal unsafe static void DestructPair1(NodeValue1* _Ptr)
     {
         DestructPairWithFlags(_Ptr, 0u);
     }
 
-    internal unsafe static long* KeyFromValue2(ci* _Val)
+    internal unsafe static long* KeyFromValue2(NodeValue2* _Val)
     {
         long* result = (long*)_Val;
         return result;
     }
 
-    internal unsafe static cs* MakeInsertResult2(cs* p1, bx* _Val1, bool* _Val2)
+    internal unsafe static InsertResult2* MakeInsertResult2(InsertResult2* p1, Iterator2* _Val1, bool* _Val2)
     {
-        aac((cu*)p1, ForwardIterator2(_Val1), ForwardFlag(_Val2));
+        aac((InsertResultBase2*)p1, ForwardIterator2(_Val1), ForwardFlag(_Val2));
         return p1;
     }
 
-    internal unsafe static void DestructPair2(ci* _Ptr)
+    internal unsafe static void DestructPair2(NodeValue2* _Ptr)
     {
     }
 
@@ -1395,9 +1395,9 @@ internal partial class Module1
     {
     }
 
-    internal unsafe static bu* MoveIterator1(bu* _Arg)
+    internal unsafe static Iterator1* MoveIterator1(Iterator1* _Arg)
     {
-        bu* result = _Arg;
+        Iterator1* result = _Arg;
         return result;
     }
 
@@ -1407,13 +1407,13 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static bx* MoveIterator2(bx* _Arg)
+    internal unsafe static Iterator2* MoveIterator2(Iterator2* _Arg)
     {
-        bx* result = _Arg;
+        Iterator2* result = _Arg;
         return result;
     }
 
-    internal unsafe static void* DestructPairWithFlags(cg* p1, uint __flags)
+    internal unsafe static void* DestructPairWithFlags(NodeValue1* p1, uint __flags)
     {
         DestructPairMembers(p1);
         if ((__flags & 1) != 0)
@@ -1424,55 +1424,55 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static void DestructPairMembers(cg* _This)
+    internal unsafe static void DestructPairMembers(NodeValue1* _This)
     {
-        zo((cw*)_This);
+        zo((NodeValueBase1*)_This);
     }
 
-    internal unsafe static char* StringIteratorPointer(an* p1)
-    {
-        char* result = (char*)*(long*)p1;
-        return result;
-    }
-
-    internal unsafe static char* DereferenceStringIterator(an* p1)
-    {
-        char* result = DereferenceConstStringIterator((cf*)p1);
-        return result;
-    }
-
-    internal unsafe static an* IncrementStringIterator(an* p1)
-    {
-        IncrementConstStringIterator((cf*)p1);
-        an* result = p1;
-        return result;
-    }
-
-    internal unsafe static char* DereferenceConstStringIterator(cf* p1)
+    internal unsafe static char* StringIteratorPointer(StringIterator* p1)
     {
         char* result = (char*)*(long*)p1;
         return result;
     }
 
-    internal unsafe static cf* IncrementConstStringIterator(cf* p1)
+    internal unsafe static char* DereferenceStringIterator(StringIterator* p1)
+    {
+        char* result = DereferenceConstStringIterator((ConstStringIterator*)p1);
+        return result;
+    }
+
+    internal unsafe static StringIterator* IncrementStringIterator(StringIterator* p1)
+    {
+        IncrementConstStringIterator((ConstStringIterator*)p1);
+        StringIterator* result = p1;
+        return result;
+    }
+
+    internal unsafe static char* DereferenceConstStringIterator(ConstStringIterator* p1)
+    {
+        char* result = (char*)*(long*)p1;
+        return result;
+    }
+
+    internal unsafe static ConstStringIterator* IncrementConstStringIterator(ConstStringIterator* p1)
     {
         *(long*)p1 = *(long*)p1 + 2L;
         return p1;
     }
 
-    internal unsafe static void ConstructNodeValue1(NativeRecordB* _Alval, cg* _Pdest, be* _Src)
+    internal unsafe static void ConstructNodeValue1(ValueAllocator1* _Alval, NodeValue1* _Pdest, Pair1* _Src)
     {
         aad(_Alval, _Pdest, MovePair1(_Src));
     }
 
-    internal unsafe static void ConstructNodeValue2(NativeRecordC* _Alval, ci* _Pdest, cr* _Src)
+    internal unsafe static void ConstructNodeValue2(ValueAllocator2* _Alval, NodeValue2* _Pdest, Pair2* _Src)
     {
         aae(_Alval, _Pdest, MovePair2(_Src));
     }
 
-    internal unsafe static bu* ForwardIterator1(bu* _Arg)
+    internal unsafe static Iterator1* ForwardIterator1(Iterator1* _Arg)
     {
-        bu* result = _Arg;
+        Iterator1* result = _Arg;
         return result;
     }
 
@@ -1482,9 +1482,9 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static bx* ForwardIterator2(bx* _Arg)
+    internal unsafe static Iterator2* ForwardIterator2(Iterator2* _Arg)
     {
-        bx* result = _Arg;
+        Iterator2* result = _Arg;
         return result;
     }
 
@@ -1500,31 +1500,31 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static char* StringData(NativeBlock40* p1)
+    internal unsafe static char* StringData(wstring* p1)
     {
         char* result = ahm(p1);
         return result;
     }
 
-    internal unsafe static di* InitInteropBuffer(di* _LVal, ulong _size)
+    internal unsafe static char_buffer* InitInteropBuffer(char_buffer* _LVal, ulong _size)
     {
         sbyte* sByte = (sbyte*)AllocateRawMemory(_size);
         *(long*)_LVal = (long)sByte;
         return _LVal;
     }
 
-    internal unsafe static void FreeInteropBuffer(di* p1)
+    internal unsafe static void FreeInteropBuffer(char_buffer* p1)
     {
         FreeRawMemory((void*)*(long*)p1);
     }
 
-    internal unsafe static sbyte* GetInteropBuffer(di* p1)
+    internal unsafe static sbyte* GetInteropBuffer(char_buffer* p1)
     {
         sbyte* sByte = (sbyte*)*(long*)p1;
         return sByte;
     }
 
-    internal unsafe static sbyte* ReleaseInteropBuffer(di* p1)
+    internal unsafe static sbyte* ReleaseInteropBuffer(char_buffer* p1)
     {
         sbyte* sByte;
         sbyte* sByte1 = (sbyte*)*(long*)p1;
@@ -1533,71 +1533,71 @@ internal partial class Module1
         return sByte;
     }
 
-    internal unsafe static bu* InitIterator1(bu* p1)
+    internal unsafe static Iterator1* InitIterator1(Iterator1* p1)
     {
-        InitConstIterator1((ar*)p1);
+        InitConstIterator1((ConstIterator1*)p1);
         return p1;
     }
 
-    internal unsafe static cg* DereferenceIterator1(bu* p1)
+    internal unsafe static NodeValue1* DereferenceIterator1(Iterator1* p1)
     {
-        cg* result = DereferenceIteratorValue1(p1);
+        NodeValue1* result = DereferenceIteratorValue1(p1);
         return result;
     }
 
-    internal unsafe static ci* DereferenceIterator2(bx* p1)
+    internal unsafe static NodeValue2* DereferenceIterator2(Iterator2* p1)
     {
-        ci* result = DereferenceIteratorValue2(p1);
+        NodeValue2* result = DereferenceIteratorValue2(p1);
         return result;
     }
 
-    internal unsafe static bu* FindKey1(bg* p1, bu* __result, long* _Keyval)
+    internal unsafe static Iterator1* FindKey1(Tree1* p1, Iterator1* __result, long* _Keyval)
     {
-        InitIterator1(__result, abb(p1, _Keyval), (bn*)p1);
-        bu* result = __result;
+        InitIterator1(__result, abb(p1, _Keyval), (TreeVal1*)p1);
+        Iterator1* result = __result;
         return result;
     }
 
-    internal unsafe static cg* DereferenceIteratorValue1(bu* p1)
+    internal unsafe static NodeValue1* DereferenceIteratorValue1(Iterator1* p1)
     {
-        cg* result = DereferenceConstIterator1((ar*)p1);
+        NodeValue1* result = DereferenceConstIterator1((ConstIterator1*)p1);
         return result;
     }
 
-    internal unsafe static ar* InitConstIterator1(ar* p1)
+    internal unsafe static ConstIterator1* InitConstIterator1(ConstIterator1* p1)
     {
-        InitRawIterator1((cm*)p1);
+        InitRawIterator1((RawIterator1*)p1);
         return p1;
     }
 
-    internal unsafe static ci* DereferenceIteratorValue2(bx* p1)
+    internal unsafe static NodeValue2* DereferenceIteratorValue2(Iterator2* p1)
     {
-        ci* result = DereferenceConstIterator2((at*)p1);
+        NodeValue2* result = DereferenceConstIterator2((ConstIterator2*)p1);
         return result;
     }
 
-    internal unsafe static bx* IncrementIterator2(bx* p1)
+    internal unsafe static Iterator2* IncrementIterator2(Iterator2* p1)
     {
-        IncrementConstIterator2((at*)p1);
-        bx* result = p1;
+        IncrementConstIterator2((ConstIterator2*)p1);
+        Iterator2* result = p1;
         return result;
     }
 
-    internal unsafe static cg* DereferenceConstIterator1(ar* p1)
+    internal unsafe static NodeValue1* DereferenceConstIterator1(ConstIterator1* p1)
     {
-        cg* result = ut((bw._Node*)*(long*)p1);
+        NodeValue1* result = ut((TreeNod1._Node*)*(long*)p1);
         return result;
     }
 
-    internal unsafe static cm* InitRawIterator1(cm* p1)
+    internal unsafe static RawIterator1* InitRawIterator1(RawIterator1* p1)
     {
         *(long*)p1 = 0L;
         return p1;
     }
 
-    internal unsafe static ci* DereferenceConstIterator2(at* p1)
+    internal unsafe static NodeValue2* DereferenceConstIterator2(ConstIterator2* p1)
     {
-        ci* result = vc((ca._Node*)*(long*)p1);
+        NodeValue2* result = vc((TreeNod2._Node*)*(long*)p1);
         return result;
     }
 
@@ -1729,7 +1729,7 @@ internal partial class Module1
     [SecurityCritical]
     internal unsafe static void FailAppDomainInit(LanguageSupport* _This)
     {
-        SetHandleMessage((NativeHandle*)_This, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+        SetHandleMessage((gcroot*)_This, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
         abq();
     }
 
@@ -1737,7 +1737,7 @@ internal partial class Module1
     [SecurityCritical]
     internal unsafe static void FailUnloadRegistration(LanguageSupport* _This)
     {
-        SetHandleMessage((NativeHandle*)_This, "The C++ module failed to load during registration for the unload events.\n");
+        SetHandleMessage((gcroot*)_This, "The C++ module failed to load during registration for the unload events.\n");
         RegisterUnloadHandler(new EventHandler(OnProcessUnload));
     }
 
@@ -1805,14 +1805,14 @@ internal partial class Module1
     [SecurityCritical]
     internal unsafe static LanguageSupport* CreateNativeHandle(LanguageSupport* _This)
     {
-        AllocateGcHandle((NativeHandle*)_This);
+        AllocateGcHandle((gcroot*)_This);
         return _This;
     }
 
     [SecurityCritical]
     internal unsafe static void FreeNativeHandle(LanguageSupport* _This)
     {
-        FreeGcHandle((NativeHandle*)_This);
+        FreeGcHandle((gcroot*)_This);
     }
 
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
@@ -1824,7 +1824,7 @@ internal partial class Module1
         RuntimeHelpers.PrepareConstrainedRegions();
         try
         {
-            SetHandleMessage((NativeHandle*)_This, "The C++ module failed to load.\n");
+            SetHandleMessage((gcroot*)_This, "The C++ module failed to load.\n");
             RuntimeHelpers.PrepareConstrainedRegions();
             try
             {
@@ -1842,7 +1842,7 @@ internal partial class Module1
             {
                 OnUnloadFailure(_This, innerException);
             }
-            ThrowLoadFailure(GetHandleMessage((NativeHandle*)_This), innerException);
+            ThrowLoadFailure(GetHandleMessage((gcroot*)_This), innerException);
         }
         catch
         {
@@ -1850,13 +1850,13 @@ internal partial class Module1
             {
                 OnUnloadFailure(_This, null);
             }
-            ThrowLoadFailure(GetHandleMessage((NativeHandle*)_This), (Exception)null);
+            ThrowLoadFailure(GetHandleMessage((gcroot*)_This), (Exception)null);
         }
     }
 
     [SecuritySafeCritical]
     [DebuggerStepThrough]
-    internal unsafe static NativeHandle* AllocateGcHandle(NativeHandle* _This)
+    internal unsafe static gcroot* AllocateGcHandle(gcroot* _This)
     {
         IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
         *(long*)_This = (long)intPtr.ToPointer();
@@ -1865,7 +1865,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal unsafe static void FreeGcHandle(NativeHandle* _This)
+    internal unsafe static void FreeGcHandle(gcroot* _This)
     {
         GCHandle gCHandle = (GCHandle)new IntPtr(*(long*)_This);
         gCHandle.Free();
@@ -1874,7 +1874,7 @@ internal partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal unsafe static NativeHandle* SetHandleMessage(NativeHandle* _This, string t)
+    internal unsafe static gcroot* SetHandleMessage(gcroot* _This, string t)
     {
         GCHandle gCHandle = (GCHandle)new IntPtr(*(long*)_This);
         gCHandle.Target = t;
@@ -1882,7 +1882,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal unsafe static string GetHandleMessage(NativeHandle* _This)
+    internal unsafe static string GetHandleMessage(gcroot* _This)
     {
         GCHandle gCHandle = (GCHandle)new IntPtr(*(long*)_This);
         return (string)gCHandle.Target;

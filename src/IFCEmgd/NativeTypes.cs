@@ -15,139 +15,139 @@ namespace msclr.interop.details
 {
     // char_buffer<char>: one pointer
     [StructLayout(LayoutKind.Sequential, Size = 8)]
-    internal struct di { }
+    internal struct char_buffer { }
 }
 
 // std::wstring: +8 inline buffer of 8 chars or the heap pointer, +24 size, +32 capacity
 [StructLayout(LayoutKind.Sequential, Size = 40)]
-internal struct NativeBlock40 { }
+internal struct wstring { }
 
 // map<long, wstring>: one tree seen through its bases (+8 _Myhead, +16 size)
 [StructLayout(LayoutKind.Sequential, Size = 24)]
-internal struct ba { }
+internal struct Map1 { }
 [StructLayout(LayoutKind.Sequential, Size = 24)]
-internal struct bg { }
+internal struct Tree1 { }
 [StructLayout(LayoutKind.Sequential, Size = 24)]
-internal struct bn { }
+internal struct TreeVal1 { }
 [StructLayout(LayoutKind.Sequential, Size = 24)]
-internal struct bv { }
+internal struct NodeAllocator1 { }
 
 // map<long, STRUCT__IFC__ITEM*>
 [StructLayout(LayoutKind.Sequential, Size = 24)]
-internal struct bb { }
+internal struct Map2 { }
 [StructLayout(LayoutKind.Sequential, Size = 24)]
-internal struct bh { }
+internal struct Tree2 { }
 [StructLayout(LayoutKind.Sequential, Size = 24)]
-internal struct bp { }
+internal struct TreeVal2 { }
 [StructLayout(LayoutKind.Sequential, Size = 24)]
-internal struct bz { }
+internal struct NodeAllocator2 { }
 
 // set<STRUCT__IFC__ITEM*>
 [StructLayout(LayoutKind.Sequential, Size = 24)]
-internal struct bc { }
+internal struct Set3 { }
 [StructLayout(LayoutKind.Sequential, Size = 24)]
-internal struct bi { }
+internal struct Tree3 { }
 [StructLayout(LayoutKind.Sequential, Size = 24)]
-internal struct br { }
+internal struct TreeVal3 { }
 [StructLayout(LayoutKind.Sequential, Size = 24)]
-internal struct cb { }
+internal struct NodeAllocator3 { }
 
 // set<long>
 [StructLayout(LayoutKind.Sequential, Size = 24)]
-internal struct bd { }
+internal struct Set4 { }
 [StructLayout(LayoutKind.Sequential, Size = 24)]
-internal struct bj { }
+internal struct Tree4 { }
 [StructLayout(LayoutKind.Sequential, Size = 24)]
-internal struct bt { }
+internal struct TreeVal4 { }
 [StructLayout(LayoutKind.Sequential, Size = 24)]
-internal struct cd { }
+internal struct NodeAllocator4 { }
 
 // tree iterators: the node pointer
 [StructLayout(LayoutKind.Sequential, Size = 8)]
-internal struct bu { }
+internal struct Iterator1 { }
 [StructLayout(LayoutKind.Sequential, Size = 8)]
-internal struct ar { }
+internal struct ConstIterator1 { }
 [StructLayout(LayoutKind.Sequential, Size = 8)]
-internal struct cm { }
+internal struct RawIterator1 { }
 [StructLayout(LayoutKind.Sequential, Size = 8)]
-internal struct bx { }
+internal struct Iterator2 { }
 [StructLayout(LayoutKind.Sequential, Size = 8)]
-internal struct at { }
+internal struct ConstIterator2 { }
 [StructLayout(LayoutKind.Sequential, Size = 8)]
-internal struct cn { }
+internal struct RawIterator2 { }
 [StructLayout(LayoutKind.Sequential, Size = 8)]
-internal struct au { }
+internal struct Iterator3 { }
 [StructLayout(LayoutKind.Sequential, Size = 8)]
-internal struct co { }
+internal struct RawIterator3 { }
 [StructLayout(LayoutKind.Sequential, Size = 8)]
-internal struct av { }
+internal struct Iterator4 { }
 [StructLayout(LayoutKind.Sequential, Size = 8)]
-internal struct cp { }
+internal struct RawIterator4 { }
 
 // pair<long, wstring> and pair<const long, wstring>: key +0, wstring +8
 [StructLayout(LayoutKind.Sequential, Size = 48)]
-internal struct be { }
+internal struct Pair1 { }
 [StructLayout(LayoutKind.Sequential, Size = 48)]
-internal struct bf { }
+internal struct PairBase1 { }
 [StructLayout(LayoutKind.Sequential, Size = 48)]
-internal struct cg { }
+internal struct NodeValue1 { }
 [StructLayout(LayoutKind.Sequential, Size = 48)]
-internal struct cw { }
+internal struct NodeValueBase1 { }
 
 // pair<long, STRUCT__IFC__ITEM*> and pair<const long, STRUCT__IFC__ITEM*>
 [StructLayout(LayoutKind.Sequential, Size = 16)]
-internal struct cr { }
+internal struct Pair2 { }
 [StructLayout(LayoutKind.Sequential, Size = 16)]
-internal struct cv { }
+internal struct PairBase2 { }
 [StructLayout(LayoutKind.Sequential, Size = 16)]
-internal struct ci { }
+internal struct NodeValue2 { }
 
 // pair<iterator, bool> of map 1 and map 2: iterator +0, bool +8
 [StructLayout(LayoutKind.Sequential, Size = 16)]
-internal struct cq { }
+internal struct InsertResult1 { }
 [StructLayout(LayoutKind.Sequential, Size = 16)]
-internal struct ct { }
+internal struct InsertResultBase1 { }
 [StructLayout(LayoutKind.Sequential, Size = 16)]
-internal struct cs { }
+internal struct InsertResult2 { }
 [StructLayout(LayoutKind.Sequential, Size = 16)]
-internal struct cu { }
+internal struct InsertResultBase2 { }
 
 // less<> comparators and the traits that hold them
 [StructLayout(LayoutKind.Sequential, Size = 1)]
-internal struct aw { }
+internal struct LessLong { }
 [StructLayout(LayoutKind.Sequential, Size = 1)]
-internal struct ax { }
+internal struct LessItem { }
 [StructLayout(LayoutKind.Sequential, Size = 1)]
-internal struct ch { }
+internal struct Traits1 { }
 [StructLayout(LayoutKind.Sequential, Size = 1)]
-internal struct cj { }
+internal struct Traits2 { }
 [StructLayout(LayoutKind.Sequential, Size = 1)]
-internal struct ck { }
+internal struct Traits3 { }
 [StructLayout(LayoutKind.Sequential, Size = 1)]
-internal struct cl { }
+internal struct Traits4 { }
 
 // allocators of chars, of map 1, 2, set 3, 4 values
 [StructLayout(LayoutKind.Sequential, Size = 1)]
-internal struct NativeRecordA { }
+internal struct CharAllocator { }
 [StructLayout(LayoutKind.Sequential, Size = 1)]
-internal struct NativeRecordB { }
+internal struct ValueAllocator1 { }
 [StructLayout(LayoutKind.Sequential, Size = 1)]
-internal struct NativeRecordC { }
+internal struct ValueAllocator2 { }
 [StructLayout(LayoutKind.Sequential, Size = 1)]
-internal struct NativeRecordD { }
+internal struct ValueAllocator3 { }
 [StructLayout(LayoutKind.Sequential, Size = 1)]
-internal struct NativeRecordE { }
+internal struct ValueAllocator4 { }
 [StructLayout(LayoutKind.Sequential, Size = 1)]
-internal struct bl { }
+internal struct Allocator { }
 
 // wstring iterator and const iterator: the char pointer
 [StructLayout(LayoutKind.Sequential, Size = 8)]
-internal struct an { }
+internal struct StringIterator { }
 [StructLayout(LayoutKind.Sequential, Size = 8)]
-internal struct cf { }
+internal struct ConstStringIterator { }
 
 [StructLayout(LayoutKind.Sequential, Size = 24)]
-internal struct bw
+internal struct TreeNod1
 {
     // +0 left, +8 parent, +16 right, +24 value, then colour and isnil
     [StructLayout(LayoutKind.Sequential, Size = 80)]
@@ -155,7 +155,7 @@ internal struct bw
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 24)]
-internal struct ca
+internal struct TreeNod2
 {
     // +0 left, +8 parent, +16 right, +24 value, then colour and isnil
     [StructLayout(LayoutKind.Sequential, Size = 48)]
@@ -163,7 +163,7 @@ internal struct ca
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 24)]
-internal struct cc
+internal struct TreeNod3
 {
     // +0 left, +8 parent, +16 right, +24 value, then colour and isnil
     [StructLayout(LayoutKind.Sequential, Size = 40)]
@@ -171,7 +171,7 @@ internal struct cc
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 24)]
-internal struct ce
+internal struct TreeNod4
 {
     // +0 left, +8 parent, +16 right, +24 value, then colour and isnil
     [StructLayout(LayoutKind.Sequential, Size = 40)]
@@ -180,7 +180,7 @@ internal struct ce
 
 // gcroot<String^> of the module loader: a GCHandle as a pointer
 [StructLayout(LayoutKind.Sequential, Size = 8)]
-internal struct NativeHandle { }
+internal struct gcroot { }
 
 // C++/CLI module loader state: a NativeHandle at +0
 [StructLayout(LayoutKind.Sequential, Size = 8)]
