@@ -313,27 +313,27 @@ internal partial class Module1
 
     internal unsafe static void DestroyMap1(Map1* p1)
     {
-        pt((Tree1*)p1);
+        DestroyTree1((Tree1*)p1);
     }
 
     internal unsafe static void DestroyMap2(Map2* p1)
     {
-        pw((Tree2*)p1);
+        DestroyTree2((Tree2*)p1);
     }
 
     internal unsafe static void DestroyMap3(Set3* p1)
     {
-        py((Tree3*)p1);
+        DestroyTree3((Tree3*)p1);
     }
 
     internal unsafe static void DestroyMap4(Set4* p1)
     {
-        qa((Tree4*)p1);
+        DestroyTree4((Tree4*)p1);
     }
 
     internal unsafe static void DestroyPair1(Pair1* p1)
     {
-        pk((PairBase1*)p1);
+        DestroyPairBase1((PairBase1*)p1);
     }
 
     internal unsafe static void CloseIfcFile()
@@ -358,14 +358,14 @@ internal partial class Module1
 
     internal unsafe static StringIterator* GetBeginIterator(wstring* p1, StringIterator* __that)
     {
-        InitStringIterator(__that, qd(p1), (_Container_base0*)p1);
+        InitStringIterator(__that, StringBuffer(p1), (_Container_base0*)p1);
         StringIterator* result = __that;
         return result;
     }
 
     internal unsafe static wstring* AssignString(wstring* p1, char* _Ptr)
     {
-        wstring* result = qb(p1, _Ptr, oi(_Ptr));
+        wstring* result = Assign(p1, _Ptr, StringLength(_Ptr));
         return result;
     }
 
@@ -423,7 +423,7 @@ internal partial class Module1
 
     internal unsafe static Iterator1* TreeBegin1(Tree1* p1, Iterator1* __result)
     {
-        InitIterator1(__result, (TreeNod1._Node*)*(long*)sh(p1), (TreeVal1*)p1);
+        InitIterator1(__result, (TreeNod1._Node*)*(long*)Leftmost1(p1), (TreeVal1*)p1);
         Iterator1* result = __result;
         return result;
     }
@@ -441,7 +441,7 @@ internal partial class Module1
 
     internal unsafe static Iterator2* TreeBegin2(Tree2* p1, Iterator2* __result)
     {
-        InitIterator2(__result, (TreeNod2._Node*)*(long*)sq(p1), (TreeVal2*)p1);
+        InitIterator2(__result, (TreeNod2._Node*)*(long*)Leftmost2(p1), (TreeVal2*)p1);
         Iterator2* result = __result;
         return result;
     }
@@ -459,7 +459,7 @@ internal partial class Module1
 
     internal unsafe static Iterator3* TreeBegin3(Tree3* p1, Iterator3* __result)
     {
-        InitIterator3(__result, (TreeNod3._Node*)*(long*)tc(p1), (TreeVal3*)p1);
+        InitIterator3(__result, (TreeNod3._Node*)*(long*)Leftmost3(p1), (TreeVal3*)p1);
         Iterator3* result = __result;
         return result;
     }
@@ -477,7 +477,7 @@ internal partial class Module1
 
     internal unsafe static Iterator4* TreeBegin4(Tree4* p1, Iterator4* __result)
     {
-        InitIterator4(__result, (TreeNod4._Node*)*(long*)tl(p1), (TreeVal4*)p1);
+        InitIterator4(__result, (TreeNod4._Node*)*(long*)Leftmost4(p1), (TreeVal4*)p1);
         Iterator4* result = __result;
         return result;
     }
@@ -502,7 +502,7 @@ internal partial class Module1
 
     internal unsafe static wstring* CopyString(wstring* p1, wstring* _Right)
     {
-        wstring* result = qb(p1, _Right, 0uL, jj);
+        wstring* result = Assign(p1, _Right, 0uL, npos);
         return result;
     }
 
@@ -514,7 +514,7 @@ internal partial class Module1
 
     internal unsafe static TreeNod1._Node* AllocateNode1(NodeAllocator1* p1, ulong _Count)
     {
-        TreeNod1._Node* result = wy(_Count, 0L);
+        TreeNod1._Node* result = NewNodes1(_Count, 0L);
         return result;
     }
 
@@ -526,7 +526,7 @@ internal partial class Module1
 
     internal unsafe static TreeNod2._Node* AllocateNode2(NodeAllocator2* p1, ulong _Count)
     {
-        TreeNod2._Node* result = xc(_Count, 0L);
+        TreeNod2._Node* result = NewNodes2(_Count, 0L);
         return result;
     }
 
@@ -538,7 +538,7 @@ internal partial class Module1
 
     internal unsafe static TreeNod3._Node* AllocateNode3(NodeAllocator3* p1, ulong _Count)
     {
-        TreeNod3._Node* result = xg(_Count, 0L);
+        TreeNod3._Node* result = NewNodes3(_Count, 0L);
         return result;
     }
 
@@ -550,7 +550,7 @@ internal partial class Module1
 
     internal unsafe static TreeNod4._Node* AllocateNode4(NodeAllocator4* p1, ulong _Count)
     {
-        TreeNod4._Node* result = xk(_Count, 0L);
+        TreeNod4._Node* result = NewNodes4(_Count, 0L);
         return result;
     }
 
@@ -700,7 +700,7 @@ internal partial class Module1
 
     internal unsafe static char* AllocateChars(CharAllocator* p1, ulong _Count)
     {
-        char* result = (char*)xl(_Count, 0L);
+        char* result = (char*)NewChars(_Count, 0L);
         return result;
     }
 
@@ -713,16 +713,16 @@ internal partial class Module1
 
     internal unsafe static TreeNod1._Node* MaxNode1(TreeNod1._Node* _Pnode)
     {
-        while (*sj((TreeNod1._Node*)*(long*)sm(_Pnode)) == 0)
+        while (*IsNilOf1((TreeNod1._Node*)*(long*)RightOf1(_Pnode)) == 0)
         {
-            _Pnode = (TreeNod1._Node*)*(long*)sm(_Pnode);
+            _Pnode = (TreeNod1._Node*)*(long*)RightOf1(_Pnode);
         }
         return _Pnode;
     }
 
     internal unsafe static TreeNod1._Node* MinNode1(TreeNod1._Node* _Pnode)
     {
-        while (*sj((TreeNod1._Node*)*(long*)LeftOf1(_Pnode)) == 0)
+        while (*IsNilOf1((TreeNod1._Node*)*(long*)LeftOf1(_Pnode)) == 0)
         {
             _Pnode = (TreeNod1._Node*)*(long*)LeftOf1(_Pnode);
         }
@@ -736,16 +736,16 @@ internal partial class Module1
 
     internal unsafe static TreeNod2._Node* MaxNode2(TreeNod2._Node* _Pnode)
     {
-        while (*ss((TreeNod2._Node*)*(long*)sv(_Pnode)) == 0)
+        while (*IsNilOf2((TreeNod2._Node*)*(long*)RightOf2(_Pnode)) == 0)
         {
-            _Pnode = (TreeNod2._Node*)*(long*)sv(_Pnode);
+            _Pnode = (TreeNod2._Node*)*(long*)RightOf2(_Pnode);
         }
         return _Pnode;
     }
 
     internal unsafe static TreeNod2._Node* MinNode2(TreeNod2._Node* _Pnode)
     {
-        while (*ss((TreeNod2._Node*)*(long*)LeftOf2(_Pnode)) == 0)
+        while (*IsNilOf2((TreeNod2._Node*)*(long*)LeftOf2(_Pnode)) == 0)
         {
             _Pnode = (TreeNod2._Node*)*(long*)LeftOf2(_Pnode);
         }
@@ -759,16 +759,16 @@ internal partial class Module1
 
     internal unsafe static TreeNod3._Node* MaxNode3(TreeNod3._Node* _Pnode)
     {
-        while (*te((TreeNod3._Node*)*(long*)th(_Pnode)) == 0)
+        while (*IsNilOf3((TreeNod3._Node*)*(long*)RightOf3(_Pnode)) == 0)
         {
-            _Pnode = (TreeNod3._Node*)*(long*)th(_Pnode);
+            _Pnode = (TreeNod3._Node*)*(long*)RightOf3(_Pnode);
         }
         return _Pnode;
     }
 
     internal unsafe static TreeNod3._Node* MinNode3(TreeNod3._Node* _Pnode)
     {
-        while (*te((TreeNod3._Node*)*(long*)LeftOf3(_Pnode)) == 0)
+        while (*IsNilOf3((TreeNod3._Node*)*(long*)LeftOf3(_Pnode)) == 0)
         {
             _Pnode = (TreeNod3._Node*)*(long*)LeftOf3(_Pnode);
         }
@@ -782,16 +782,16 @@ internal partial class Module1
 
     internal unsafe static TreeNod4._Node* MaxNode4(TreeNod4._Node* _Pnode)
     {
-        while (*tn((TreeNod4._Node*)*(long*)tq(_Pnode)) == 0)
+        while (*IsNilOf4((TreeNod4._Node*)*(long*)RightOf4(_Pnode)) == 0)
         {
-            _Pnode = (TreeNod4._Node*)*(long*)tq(_Pnode);
+            _Pnode = (TreeNod4._Node*)*(long*)RightOf4(_Pnode);
         }
         return _Pnode;
     }
 
     internal unsafe static TreeNod4._Node* MinNode4(TreeNod4._Node* _Pnode)
     {
-        while (*tn((TreeNod4._Node*)*(long*)LeftOf4(_Pnode)) == 0)
+        while (*IsNilOf4((TreeNod4._Node*)*(long*)LeftOf4(_Pnode)) == 0)
         {
             _Pnode = (TreeNod4._Node*)*(long*)LeftOf4(_Pnode);
         }
@@ -890,20 +890,20 @@ internal partial class Module1
 
     internal unsafe static RawIterator1* NextNode1(RawIterator1* p1)
     {
-        if (*sj((TreeNod1._Node*)*(long*)p1) != 0)
+        if (*IsNilOf1((TreeNod1._Node*)*(long*)p1) != 0)
         {
         }
-        else if (*sj((TreeNod1._Node*)*(long*)sm((TreeNod1._Node*)*(long*)p1)) == 0)
+        else if (*IsNilOf1((TreeNod1._Node*)*(long*)RightOf1((TreeNod1._Node*)*(long*)p1)) == 0)
         {
-            *(long*)p1 = (long)MinNode1((TreeNod1._Node*)*(long*)sm((TreeNod1._Node*)*(long*)p1));
+            *(long*)p1 = (long)MinNode1((TreeNod1._Node*)*(long*)RightOf1((TreeNod1._Node*)*(long*)p1));
         }
         else
         {
             TreeNod1._Node* _Pnodea;
             while (true)
             {
-                _Pnodea = (TreeNod1._Node*)*(long*)sl((TreeNod1._Node*)*(long*)p1);
-                if (*sj(_Pnodea) != 0 || *(long*)p1 != *(long*)sm(_Pnodea))
+                _Pnodea = (TreeNod1._Node*)*(long*)ParentOf1((TreeNod1._Node*)*(long*)p1);
+                if (*IsNilOf1(_Pnodea) != 0 || *(long*)p1 != *(long*)RightOf1(_Pnodea))
                 {
                     break;
                 }
@@ -923,20 +923,20 @@ internal partial class Module1
 
     internal unsafe static RawIterator2* NextNode2(RawIterator2* p1)
     {
-        if (*ss((TreeNod2._Node*)*(long*)p1) != 0)
+        if (*IsNilOf2((TreeNod2._Node*)*(long*)p1) != 0)
         {
         }
-        else if (*ss((TreeNod2._Node*)*(long*)sv((TreeNod2._Node*)*(long*)p1)) == 0)
+        else if (*IsNilOf2((TreeNod2._Node*)*(long*)RightOf2((TreeNod2._Node*)*(long*)p1)) == 0)
         {
-            *(long*)p1 = (long)MinNode2((TreeNod2._Node*)*(long*)sv((TreeNod2._Node*)*(long*)p1));
+            *(long*)p1 = (long)MinNode2((TreeNod2._Node*)*(long*)RightOf2((TreeNod2._Node*)*(long*)p1));
         }
         else
         {
             TreeNod2._Node* _Pnodea;
             while (true)
             {
-                _Pnodea = (TreeNod2._Node*)*(long*)su((TreeNod2._Node*)*(long*)p1);
-                if (*ss(_Pnodea) != 0 || *(long*)p1 != *(long*)sv(_Pnodea))
+                _Pnodea = (TreeNod2._Node*)*(long*)ParentOf2((TreeNod2._Node*)*(long*)p1);
+                if (*IsNilOf2(_Pnodea) != 0 || *(long*)p1 != *(long*)RightOf2(_Pnodea))
                 {
                     break;
                 }
@@ -949,20 +949,20 @@ internal partial class Module1
 
     internal unsafe static RawIterator3* NextNode3(RawIterator3* p1)
     {
-        if (*te((TreeNod3._Node*)*(long*)p1) != 0)
+        if (*IsNilOf3((TreeNod3._Node*)*(long*)p1) != 0)
         {
         }
-        else if (*te((TreeNod3._Node*)*(long*)th((TreeNod3._Node*)*(long*)p1)) == 0)
+        else if (*IsNilOf3((TreeNod3._Node*)*(long*)RightOf3((TreeNod3._Node*)*(long*)p1)) == 0)
         {
-            *(long*)p1 = (long)MinNode3((TreeNod3._Node*)*(long*)th((TreeNod3._Node*)*(long*)p1));
+            *(long*)p1 = (long)MinNode3((TreeNod3._Node*)*(long*)RightOf3((TreeNod3._Node*)*(long*)p1));
         }
         else
         {
             TreeNod3._Node* _Pnodea;
             while (true)
             {
-                _Pnodea = (TreeNod3._Node*)*(long*)tg((TreeNod3._Node*)*(long*)p1);
-                if (*te(_Pnodea) != 0 || *(long*)p1 != *(long*)th(_Pnodea))
+                _Pnodea = (TreeNod3._Node*)*(long*)ParentOf3((TreeNod3._Node*)*(long*)p1);
+                if (*IsNilOf3(_Pnodea) != 0 || *(long*)p1 != *(long*)RightOf3(_Pnodea))
                 {
                     break;
                 }
@@ -975,20 +975,20 @@ internal partial class Module1
 
     internal unsafe static RawIterator4* NextNode4(RawIterator4* p1)
     {
-        if (*tn((TreeNod4._Node*)*(long*)p1) != 0)
+        if (*IsNilOf4((TreeNod4._Node*)*(long*)p1) != 0)
         {
         }
-        else if (*tn((TreeNod4._Node*)*(long*)tq((TreeNod4._Node*)*(long*)p1)) == 0)
+        else if (*IsNilOf4((TreeNod4._Node*)*(long*)RightOf4((TreeNod4._Node*)*(long*)p1)) == 0)
         {
-            *(long*)p1 = (long)MinNode4((TreeNod4._Node*)*(long*)tq((TreeNod4._Node*)*(long*)p1));
+            *(long*)p1 = (long)MinNode4((TreeNod4._Node*)*(long*)RightOf4((TreeNod4._Node*)*(long*)p1));
         }
         else
         {
             TreeNod4._Node* _Pnodea;
             while (true)
             {
-                _Pnodea = (TreeNod4._Node*)*(long*)tp((TreeNod4._Node*)*(long*)p1);
-                if (*tn(_Pnodea) != 0 || *(long*)p1 != *(long*)tq(_Pnodea))
+                _Pnodea = (TreeNod4._Node*)*(long*)ParentOf4((TreeNod4._Node*)*(long*)p1);
+                if (*IsNilOf4(_Pnodea) != 0 || *(long*)p1 != *(long*)RightOf4(_Pnodea))
                 {
                     break;
                 }
@@ -1001,26 +1001,26 @@ internal partial class Module1
 
     internal unsafe static Pair1* InitPair1(Pair1* p1, long* _Val1, char** _Val2)
     {
-        yq((PairBase1*)p1, MoveLong(_Val1), MoveChars(_Val2));
+        InitPairBase1((PairBase1*)p1, MoveLong(_Val1), MoveChars(_Val2));
         return p1;
     }
 
     internal unsafe static InsertResult1* InsertPair1(Tree1* p1, InsertResult1* __result1, Pair1* _Val)
     {
-        xm(p1, __result1, ys((TreeVal1*)p1, MovePair1(_Val)), false);
+        InsertNode1(p1, __result1, BuyNode1((TreeVal1*)p1, MovePair1(_Val)), false);
         InsertResult1* result = __result1;
         return result;
     }
 
     internal unsafe static Pair2* InitPair2(Pair2* p1, long* _Val1, STRUCT__IFC__ITEM** _Val2)
     {
-        yw((PairBase2*)p1, MoveLong(_Val1), MoveItem(_Val2));
+        InitPairBase2((PairBase2*)p1, MoveLong(_Val1), MoveItem(_Val2));
         return p1;
     }
 
     internal unsafe static InsertResult2* InsertPair2(Tree2* p1, InsertResult2* __result1, Pair2* _Val)
     {
-        xo(p1, __result1, yy((TreeVal2*)p1, MovePair2(_Val)), false);
+        InsertNode2(p1, __result1, BuyNode2((TreeVal2*)p1, MovePair2(_Val)), false);
         InsertResult2* result = __result1;
         return result;
     }
@@ -1153,7 +1153,7 @@ internal partial class Module1
 
     internal unsafe static long* KeyOf1(TreeNod1._Node* _Pnode)
     {
-        long* result = KeyFromValue1(ut(_Pnode));
+        long* result = KeyFromValue1(ValueOf1(_Pnode));
         return result;
     }
 
@@ -1174,13 +1174,13 @@ internal partial class Module1
 
     internal unsafe static long* KeyOf2(TreeNod2._Node* _Pnode)
     {
-        long* result = KeyFromValue2(vc(_Pnode));
+        long* result = KeyFromValue2(ValueOf2(_Pnode));
         return result;
     }
 
     internal unsafe static InsertResult1* InitInsertResult1(InsertResult1* p1, Iterator1* _Val1, bool* _Val2)
     {
-        yf((InsertResultBase1*)p1, MoveIterator1(_Val1), MoveFlag(_Val2));
+        InitInsertResultBase1((InsertResultBase1*)p1, MoveIterator1(_Val1), MoveFlag(_Val2));
         return p1;
     }
 
@@ -1209,7 +1209,7 @@ internal partial class Module1
 
     internal unsafe static InsertResult2* InitInsertResult2(InsertResult2* p1, Iterator2* _Val1, bool* _Val2)
     {
-        yi((InsertResultBase2*)p1, MoveIterator2(_Val1), MoveFlag(_Val2));
+        InitInsertResultBase2((InsertResultBase2*)p1, MoveIterator2(_Val1), MoveFlag(_Val2));
         return p1;
     }
 
@@ -1255,11 +1255,11 @@ internal partial class Module1
     internal unsafe static RawIterator1* PreviousNode1(RawIterator1* p1)
     {
         TreeNod1._Node* _Pnodea;
-        if (*sj((TreeNod1._Node*)*(long*)p1) != 0)
+        if (*IsNilOf1((TreeNod1._Node*)*(long*)p1) != 0)
         {
-            *(long*)p1 = *(long*)sm((TreeNod1._Node*)*(long*)p1);
+            *(long*)p1 = *(long*)RightOf1((TreeNod1._Node*)*(long*)p1);
         }
-        else if (*sj((TreeNod1._Node*)*(long*)LeftOf1((TreeNod1._Node*)*(long*)p1)) == 0)
+        else if (*IsNilOf1((TreeNod1._Node*)*(long*)LeftOf1((TreeNod1._Node*)*(long*)p1)) == 0)
         {
             *(long*)p1 = (long)MaxNode1((TreeNod1._Node*)*(long*)LeftOf1((TreeNod1._Node*)*(long*)p1));
         }
@@ -1267,14 +1267,14 @@ internal partial class Module1
         {
             while (true)
             {
-                _Pnodea = (TreeNod1._Node*)*(long*)sl((TreeNod1._Node*)*(long*)p1);
-                if (*sj(_Pnodea) != 0 || *(long*)p1 != *(long*)LeftOf1(_Pnodea))
+                _Pnodea = (TreeNod1._Node*)*(long*)ParentOf1((TreeNod1._Node*)*(long*)p1);
+                if (*IsNilOf1(_Pnodea) != 0 || *(long*)p1 != *(long*)LeftOf1(_Pnodea))
                 {
                     break;
                 }
                 *(long*)p1 = (long)_Pnodea;
             }
-            if (*sj((TreeNod1._Node*)*(long*)p1) == 0)
+            if (*IsNilOf1((TreeNod1._Node*)*(long*)p1) == 0)
             {
                 *(long*)p1 = (long)_Pnodea;
             }
@@ -1285,11 +1285,11 @@ internal partial class Module1
     internal unsafe static RawIterator2* PreviousNode2(RawIterator2* p1)
     {
         TreeNod2._Node* _Pnodea;
-        if (*ss((TreeNod2._Node*)*(long*)p1) != 0)
+        if (*IsNilOf2((TreeNod2._Node*)*(long*)p1) != 0)
         {
-            *(long*)p1 = *(long*)sv((TreeNod2._Node*)*(long*)p1);
+            *(long*)p1 = *(long*)RightOf2((TreeNod2._Node*)*(long*)p1);
         }
-        else if (*ss((TreeNod2._Node*)*(long*)LeftOf2((TreeNod2._Node*)*(long*)p1)) == 0)
+        else if (*IsNilOf2((TreeNod2._Node*)*(long*)LeftOf2((TreeNod2._Node*)*(long*)p1)) == 0)
         {
             *(long*)p1 = (long)MaxNode2((TreeNod2._Node*)*(long*)LeftOf2((TreeNod2._Node*)*(long*)p1));
         }
@@ -1297,14 +1297,14 @@ internal partial class Module1
         {
             while (true)
             {
-                _Pnodea = (TreeNod2._Node*)*(long*)su((TreeNod2._Node*)*(long*)p1);
-                if (*ss(_Pnodea) != 0 || *(long*)p1 != *(long*)LeftOf2(_Pnodea))
+                _Pnodea = (TreeNod2._Node*)*(long*)ParentOf2((TreeNod2._Node*)*(long*)p1);
+                if (*IsNilOf2(_Pnodea) != 0 || *(long*)p1 != *(long*)LeftOf2(_Pnodea))
                 {
                     break;
                 }
                 *(long*)p1 = (long)_Pnodea;
             }
-            if (*ss((TreeNod2._Node*)*(long*)p1) == 0)
+            if (*IsNilOf2((TreeNod2._Node*)*(long*)p1) == 0)
             {
                 *(long*)p1 = (long)_Pnodea;
             }
@@ -1362,7 +1362,7 @@ internal partial class Module1
 
     internal unsafe static InsertResult1* MakeInsertResult1(InsertResult1* p1, Iterator1* _Val1, bool* _Val2)
     {
-        aaa((InsertResultBase1*)p1, ForwardIterator1(_Val1), ForwardFlag(_Val2));
+        ForwardInsertResultBase1((InsertResultBase1*)p1, ForwardIterator1(_Val1), ForwardFlag(_Val2));
         return p1;
     }
 
@@ -1379,7 +1379,7 @@ internal partial class Module1
 
     internal unsafe static InsertResult2* MakeInsertResult2(InsertResult2* p1, Iterator2* _Val1, bool* _Val2)
     {
-        aac((InsertResultBase2*)p1, ForwardIterator2(_Val1), ForwardFlag(_Val2));
+        ForwardInsertResultBase2((InsertResultBase2*)p1, ForwardIterator2(_Val1), ForwardFlag(_Val2));
         return p1;
     }
 
@@ -1426,7 +1426,7 @@ internal partial class Module1
 
     internal unsafe static void DestructPairMembers(NodeValue1* _This)
     {
-        zo((NodeValueBase1*)_This);
+        DestroyNodeValueBase1((NodeValueBase1*)_This);
     }
 
     internal unsafe static char* StringIteratorPointer(StringIterator* p1)
@@ -1462,12 +1462,12 @@ internal partial class Module1
 
     internal unsafe static void ConstructNodeValue1(ValueAllocator1* _Alval, NodeValue1* _Pdest, Pair1* _Src)
     {
-        aad(_Alval, _Pdest, MovePair1(_Src));
+        ConstructValue1(_Alval, _Pdest, MovePair1(_Src));
     }
 
     internal unsafe static void ConstructNodeValue2(ValueAllocator2* _Alval, NodeValue2* _Pdest, Pair2* _Src)
     {
-        aae(_Alval, _Pdest, MovePair2(_Src));
+        ConstructValue2(_Alval, _Pdest, MovePair2(_Src));
     }
 
     internal unsafe static Iterator1* ForwardIterator1(Iterator1* _Arg)
@@ -1502,7 +1502,7 @@ internal partial class Module1
 
     internal unsafe static char* StringData(wstring* p1)
     {
-        char* result = ahm(p1);
+        char* result = StringText(p1);
         return result;
     }
 
@@ -1553,7 +1553,7 @@ internal partial class Module1
 
     internal unsafe static Iterator1* FindKey1(Tree1* p1, Iterator1* __result, long* _Keyval)
     {
-        InitIterator1(__result, abb(p1, _Keyval), (TreeVal1*)p1);
+        InitIterator1(__result, FindNode1(p1, _Keyval), (TreeVal1*)p1);
         Iterator1* result = __result;
         return result;
     }
@@ -1585,7 +1585,7 @@ internal partial class Module1
 
     internal unsafe static NodeValue1* DereferenceConstIterator1(ConstIterator1* p1)
     {
-        NodeValue1* result = ut((TreeNod1._Node*)*(long*)p1);
+        NodeValue1* result = ValueOf1((TreeNod1._Node*)*(long*)p1);
         return result;
     }
 
@@ -1597,7 +1597,7 @@ internal partial class Module1
 
     internal unsafe static NodeValue2* DereferenceConstIterator2(ConstIterator2* p1)
     {
-        NodeValue2* result = vc((TreeNod2._Node*)*(long*)p1);
+        NodeValue2* result = ValueOf2((TreeNod2._Node*)*(long*)p1);
         return result;
     }
 
