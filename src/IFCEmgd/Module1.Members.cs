@@ -560,21 +560,21 @@ internal partial class Module1
     }
 
     // C++/CLI start-up and exit.
-    internal static int mr;
+    internal static int appDomainCount;
 
-    internal static bool mn;
+    internal static bool initializedPerProcess;
 
-    internal static bool mq;
+    internal static bool initializedNative;
 
-    internal static bool mu;
+    internal static bool initializedNativeFromModule;
 
-    internal static bool mp;
+    internal static bool loadInProgress;
 
-    internal unsafe static delegate*<void>* nc;
+    internal unsafe static delegate*<void>* __onexitbegin_m;
 
-    internal unsafe static delegate*<void>* nd;
+    internal unsafe static delegate*<void>* __onexitend_m;
 
-    internal static ulong nb;
+    internal static ulong __exit_list_size_m;
 
     internal static uint __native_dllmain_reason = uint.MaxValue;
 
@@ -583,48 +583,48 @@ internal partial class Module1
     internal static __enative_startup_state __native_startup_state;
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool abm()
+    internal static bool HasPerProcess()
     {
         return false;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool abn()
+    internal static bool HasNative()
     {
         return false;
     }
 
-    internal static void abq()
+    internal static void InitializePerProcess()
     {
-        if (!mn)
+        if (!initializedPerProcess)
         {
             _initatexit_m();
-            mn = true;
+            initializedPerProcess = true;
         }
     }
 
-    internal unsafe static void ace(LanguageSupport* _This)
+    internal unsafe static void InitializeModule(LanguageSupport* _This)
     {
-        FailAppDomainInit(_This);
+        InitializeDefaultAppDomain(_This);
         _initatexit_app_domain();
         handlerRegistered = 1;
-        FailUnloadRegistration(_This);
+        InitializeUninitializer(_This);
     }
 
-    internal unsafe static void ach()
+    internal unsafe static void UninitializeDefaultDomain()
     {
-        if (mn || mq)
+        if (initializedPerProcess || initializedNative)
         {
             RunExitCallbacks(null);
         }
     }
 
-    internal unsafe static void acu(object value)
+    internal unsafe static void AllocateCookieHandle(object value)
     {
         cookieHandle = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
     }
 
-    internal unsafe static object acv()
+    internal unsafe static object CookieTarget()
     {
         if (cookieHandle == null)
         {
@@ -633,7 +633,7 @@ internal partial class Module1
         return GCHandle.FromIntPtr(new IntPtr(cookieHandle)).Target;
     }
 
-    internal unsafe static void acw()
+    internal unsafe static void FreeCookieHandle()
     {
         if (cookieHandle != null)
         {
@@ -644,12 +644,12 @@ internal partial class Module1
 
     internal unsafe static void _exit_callback()
     {
-        if (nc == null)
+        if (__onexitbegin_m == null)
         {
             return;
         }
-        delegate*<void>* begin = (delegate*<void>*)DecodePointer(nc);
-        delegate*<void>* end = (delegate*<void>*)DecodePointer(nd);
+        delegate*<void>* begin = (delegate*<void>*)DecodePointer(__onexitbegin_m);
+        delegate*<void>* end = (delegate*<void>*)DecodePointer(__onexitend_m);
         while (--end >= begin)
         {
             delegate*<void> func = (delegate*<void>)DecodePointer(*end);
@@ -659,8 +659,8 @@ internal partial class Module1
             }
         }
         Marshal.FreeHGlobal(new IntPtr(begin));
-        nc = nd = null;
-        nb = 0uL;
+        __onexitbegin_m = __onexitend_m = null;
+        __exit_list_size_m = 0uL;
     }
 
     internal unsafe static void _app_exit_callback()

@@ -1602,7 +1602,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsNativeRuntimeUnloading()
+    internal static bool IsSafeForManagedCode()
     {
         int result;
         if (__native_dllmain_reason == uint.MaxValue)
@@ -1663,7 +1663,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal unsafe static int KeepCookieAlive(void* cookie)
+    internal unsafe static int DoNothing(void* cookie)
     {
         GC.KeepAlive(2147483647);
         return 0;
@@ -1671,10 +1671,10 @@ internal partial class Module1
 
     [SecuritySafeCritical]
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool ShouldRunStartupCleanup()
+    internal static bool NeedsInitialization()
     {
         int result;
-        if ((abm() && !mn) || (abn() && !mq && __native_startup_state == __enative_startup_state.__uninitialized))
+        if ((HasPerProcess() && !initializedPerProcess) || (HasNative() && !initializedNative && __native_startup_state == __enative_startup_state.__uninitialized))
         {
             result = 1;
         }
@@ -1688,7 +1688,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsLoadInProgress()
     {
-        return mp;
+        return loadInProgress;
     }
 
     internal static void ResetLoadGuard()
@@ -1727,15 +1727,15 @@ internal partial class Module1
     }
 
     [SecurityCritical]
-    internal unsafe static void FailAppDomainInit(LanguageSupport* _This)
+    internal unsafe static void InitializeDefaultAppDomain(LanguageSupport* _This)
     {
         SetHandleMessage((gcroot*)_This, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-        abq();
+        InitializePerProcess();
     }
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal unsafe static void FailUnloadRegistration(LanguageSupport* _This)
+    internal unsafe static void InitializeUninitializer(LanguageSupport* _This)
     {
         SetHandleMessage((gcroot*)_This, "The C++ module failed to load during registration for the unload events.\n");
         RegisterUnloadHandler(new EventHandler(OnProcessUnload));
@@ -1751,14 +1751,14 @@ internal partial class Module1
     internal unsafe static int RunExitCallbacks(void* cookie)
     {
         _exit_callback();
-        mn = false;
-        if (mu)
+        initializedPerProcess = false;
+        if (initializedNativeFromModule)
         {
             _cexit();
             __native_startup_state = __enative_startup_state.__uninitialized;
-            mu = false;
+            initializedNativeFromModule = false;
         }
-        mq = false;
+        initializedNative = false;
         return 0;
     }
 
@@ -1769,11 +1769,11 @@ internal partial class Module1
     {
         if (handlerRegistered != 0 && Interlocked.Exchange(ref unloadGuard, 1) == 0)
         {
-            int num = Interlocked.Decrement(ref mr);
+            int num = Interlocked.Decrement(ref appDomainCount);
             RunAppExitCallback();
             if (num == 0)
             {
-                ach();
+                UninitializeDefaultDomain();
             }
         }
     }
@@ -1781,15 +1781,15 @@ internal partial class Module1
     [DebuggerStepThrough]
     [SecurityCritical]
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
-    internal unsafe static void OnUnloadFailure(LanguageSupport* _This, Exception innerException)
+    internal unsafe static void CleanupAfterLoadFailure(LanguageSupport* _This, Exception innerException)
     {
         try
         {
-            int num = Interlocked.Decrement(ref mr);
+            int num = Interlocked.Decrement(ref appDomainCount);
             RunAppExitCallback();
             if (num == 0)
             {
-                ach();
+                UninitializeDefaultDomain();
             }
         }
         catch (Exception nestedException)
@@ -1831,16 +1831,16 @@ internal partial class Module1
             }
             finally
             {
-                Interlocked.Increment(ref mr);
+                Interlocked.Increment(ref appDomainCount);
                 flag = true;
             }
-            ace(_This);
+            InitializeModule(_This);
         }
         catch (Exception innerException)
         {
             if (flag)
             {
-                OnUnloadFailure(_This, innerException);
+                CleanupAfterLoadFailure(_This, innerException);
             }
             ThrowLoadFailure(GetHandleMessage((gcroot*)_This), innerException);
         }
@@ -1848,7 +1848,7 @@ internal partial class Module1
         {
             if (flag)
             {
-                OnUnloadFailure(_This, null);
+                CleanupAfterLoadFailure(_This, null);
             }
             ThrowLoadFailure(GetHandleMessage((gcroot*)_This), (Exception)null);
         }
@@ -1904,7 +1904,7 @@ internal partial class Module1
     internal unsafe static void SetCookieValue(object value)
     {
         cookieHandle = null;
-        acu(value);
+        AllocateCookieHandle(value);
     }
 
     [DebuggerStepThrough]
@@ -1913,7 +1913,7 @@ internal partial class Module1
     internal static bool HasCookie()
     {
         int result;
-        if (acv() != null)
+        if (CookieTarget() != null)
         {
             result = 1;
         }
@@ -1943,7 +1943,7 @@ internal partial class Module1
         initCount--;
         if (initCount == 0)
         {
-            acw();
+            FreeCookieHandle();
         }
     }
 
@@ -1951,14 +1951,14 @@ internal partial class Module1
     [SecurityCritical]
     internal static void LockCookie()
     {
-        Monitor.Enter(acv());
+        Monitor.Enter(CookieTarget());
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
     internal static void UnlockCookie()
     {
-        Monitor.Exit(acv());
+        Monitor.Exit(CookieTarget());
     }
 
     [DebuggerStepThrough]
@@ -2013,9 +2013,9 @@ internal partial class Module1
         if (AcquireInitGuard())
         {
             IntPtr intPtr = Marshal.AllocHGlobal(256);
-            nc = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
-            nd = nc;
-            nb = 32uL;
+            __onexitbegin_m = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
+            __onexitend_m = __onexitbegin_m;
+            __exit_list_size_m = 32uL;
             result = 1;
         }
         return result;
