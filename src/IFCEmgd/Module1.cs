@@ -321,12 +321,12 @@ internal partial class Module1
         DestroyTree2((Tree2*)p1);
     }
 
-    internal unsafe static void DestroyMap3(Set3* p1)
+    internal unsafe static void DestroySet3(Set3* p1)
     {
         DestroyTree3((Tree3*)p1);
     }
 
-    internal unsafe static void DestroyMap4(Set4* p1)
+    internal unsafe static void DestroySet4(Set4* p1)
     {
         DestroyTree4((Tree4*)p1);
     }
@@ -373,33 +373,33 @@ internal partial class Module1
     {
     }
 
-    internal unsafe static CharAllocator* InitAllocatorA(CharAllocator* p1)
+    internal unsafe static CharAllocator* InitCharAllocator(CharAllocator* p1)
     {
         return p1;
     }
 
     [SpecialName]
-    internal unsafe static CharAllocator* InitAllocatorA(CharAllocator* p1, CharAllocator* _Al)
+    internal unsafe static CharAllocator* InitCharAllocator(CharAllocator* p1, CharAllocator* _Al)
     {
         return p1;
     }
 
-    internal unsafe static ValueAllocator1* InitAllocatorB(ValueAllocator1* p1)
+    internal unsafe static ValueAllocator1* InitValueAllocator1(ValueAllocator1* p1)
     {
         return p1;
     }
 
-    internal unsafe static ValueAllocator2* InitAllocatorC(ValueAllocator2* p1)
+    internal unsafe static ValueAllocator2* InitValueAllocator2(ValueAllocator2* p1)
     {
         return p1;
     }
 
-    internal unsafe static ValueAllocator3* InitAllocatorD(ValueAllocator3* p1)
+    internal unsafe static ValueAllocator3* InitValueAllocator3(ValueAllocator3* p1)
     {
         return p1;
     }
 
-    internal unsafe static ValueAllocator4* InitAllocatorE(ValueAllocator4* p1)
+    internal unsafe static ValueAllocator4* InitValueAllocator4(ValueAllocator4* p1)
     {
         return p1;
     }
@@ -429,7 +429,7 @@ internal partial class Module1
     }
 
     [SpecialName]
-    internal unsafe static ValueAllocator1* InitAllocatorB(ValueAllocator1* p1, ValueAllocator1* _Right)
+    internal unsafe static ValueAllocator1* InitValueAllocator1(ValueAllocator1* p1, ValueAllocator1* _Right)
     {
         return p1;
     }
@@ -447,7 +447,7 @@ internal partial class Module1
     }
 
     [SpecialName]
-    internal unsafe static ValueAllocator2* InitAllocatorC(ValueAllocator2* p1, ValueAllocator2* _Al)
+    internal unsafe static ValueAllocator2* InitValueAllocator2(ValueAllocator2* p1, ValueAllocator2* _Al)
     {
         return p1;
     }
@@ -465,7 +465,7 @@ internal partial class Module1
     }
 
     [SpecialName]
-    internal unsafe static ValueAllocator3* InitAllocatorD(ValueAllocator3* p1, ValueAllocator3* _Al)
+    internal unsafe static ValueAllocator3* InitValueAllocator3(ValueAllocator3* p1, ValueAllocator3* _Al)
     {
         return p1;
     }
@@ -483,7 +483,7 @@ internal partial class Module1
     }
 
     [SpecialName]
-    internal unsafe static ValueAllocator4* InitAllocatorE(ValueAllocator4* p1, ValueAllocator4* _Al)
+    internal unsafe static ValueAllocator4* InitValueAllocator4(ValueAllocator4* p1, ValueAllocator4* _Al)
     {
         return p1;
     }
@@ -729,7 +729,7 @@ internal partial class Module1
         return _Pnode;
     }
 
-    internal unsafe static Traits1* InitLess1(Traits1* p1, LessLong _Parg)
+    internal unsafe static Traits1* InitTraits1(Traits1* p1, LessLong _Parg)
     {
         return p1;
     }
@@ -752,7 +752,7 @@ internal partial class Module1
         return _Pnode;
     }
 
-    internal unsafe static Traits2* InitLess2(Traits2* p1, LessLong _Parg)
+    internal unsafe static Traits2* InitTraits2(Traits2* p1, LessLong _Parg)
     {
         return p1;
     }
@@ -775,7 +775,7 @@ internal partial class Module1
         return _Pnode;
     }
 
-    internal unsafe static Traits3* InitLess3(Traits3* p1, LessItem _Parg)
+    internal unsafe static Traits3* InitTraits3(Traits3* p1, LessItem _Parg)
     {
         return p1;
     }
@@ -798,7 +798,7 @@ internal partial class Module1
         return _Pnode;
     }
 
-    internal unsafe static Traits4* InitLess4(Traits4* p1, LessLong _Parg)
+    internal unsafe static Traits4* InitTraits4(Traits4* p1, LessLong _Parg)
     {
         return p1;
     }
@@ -1063,7 +1063,7 @@ internal partial class Module1
         DestroyValue1(_Alval, _Pdest);
     }
 
-    internal unsafe static NodeAllocator1* InitTreeVal1(NodeAllocator1* p1, ValueAllocator1* p2)
+    internal unsafe static NodeAllocator1* InitNodeAllocator1(NodeAllocator1* p1, ValueAllocator1* p2)
     {
         return p1;
     }
@@ -1079,7 +1079,7 @@ internal partial class Module1
         DestroyValue2(_Alval, _Pdest);
     }
 
-    internal unsafe static NodeAllocator2* InitTreeVal2(NodeAllocator2* p1, ValueAllocator2* p2)
+    internal unsafe static NodeAllocator2* InitNodeAllocator2(NodeAllocator2* p1, ValueAllocator2* p2)
     {
         return p1;
     }
@@ -1095,7 +1095,7 @@ internal partial class Module1
         DestroyValue3(_Alval, _Pdest);
     }
 
-    internal unsafe static NodeAllocator3* InitTreeVal3(NodeAllocator3* p1, ValueAllocator3* p2)
+    internal unsafe static NodeAllocator3* InitNodeAllocator3(NodeAllocator3* p1, ValueAllocator3* p2)
     {
         return p1;
     }
@@ -1111,7 +1111,7 @@ internal partial class Module1
         DestroyValue4(_Alval, _Pdest);
     }
 
-    internal unsafe static NodeAllocator4* InitTreeVal4(NodeAllocator4* p1, ValueAllocator4* p2)
+    internal unsafe static NodeAllocator4* InitNodeAllocator4(NodeAllocator4* p1, ValueAllocator4* p2)
     {
         return p1;
     }
