@@ -182,11 +182,11 @@ internal partial class Module1
 
     [SuppressUnmanagedCodeSecurity]
     [DllImport("MSVCR100.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "free", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
-    internal static extern unsafe void ReleaseString(sbyte* p0);
+    internal static extern unsafe void free(sbyte* p0);
 
     [SuppressUnmanagedCodeSecurity]
     [DllImport("MSVCR100.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "malloc", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
-    internal static extern unsafe void* AllocateRawMemory(ulong p0);
+    internal static extern unsafe void* malloc(ulong p0);
 
     [SuppressUnmanagedCodeSecurity]
     [DllImport("MSVCR100.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "__CxxUnregisterExceptionObject", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
@@ -218,7 +218,7 @@ internal partial class Module1
 
     [SuppressUnmanagedCodeSecurity]
     [DllImport("MSVCR100.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "free", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
-    internal static extern unsafe void FreeRawMemory(void* p0);
+    internal static extern unsafe void free(void* p0);
 
     [DllImport("MSVCR100.dll", CallingConvention = CallingConvention.Cdecl, EntryPoint = "memmove", ExactSpelling = true, PreserveSig = true, SetLastError = true)]
     [SuppressUnmanagedCodeSecurity]
@@ -1508,14 +1508,14 @@ internal partial class Module1
 
     internal unsafe static char_buffer* InitInteropBuffer(char_buffer* _LVal, ulong _size)
     {
-        sbyte* sByte = (sbyte*)AllocateRawMemory(_size);
+        sbyte* sByte = (sbyte*)malloc(_size);
         *(long*)_LVal = (long)sByte;
         return _LVal;
     }
 
     internal unsafe static void FreeInteropBuffer(char_buffer* p1)
     {
-        FreeRawMemory((void*)*(long*)p1);
+        free((void*)*(long*)p1);
     }
 
     internal unsafe static sbyte* GetInteropBuffer(char_buffer* p1)

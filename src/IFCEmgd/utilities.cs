@@ -60,7 +60,7 @@ namespace msclr.interop
 
       private unsafe void FreeNative()
       {
-          Module1.FreeRawMemory((void*)_ptr);
+          Module1.free((void*)_ptr);
       }
 
       [HandleProcessCorruptedStateExceptions]
