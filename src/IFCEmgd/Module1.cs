@@ -563,31 +563,13 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool IteratorEquals1(ConstIterator1* p1, ConstIterator1* _Right)
     {
-        byte result;
-        if (*(long*)p1 == *(long*)_Right)
-        {
-            result = 1;
-        }
-        else
-        {
-            result = 0;
-        }
-        return result != 0;
+        return *(long*)p1 == *(long*)_Right;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool IteratorsDiffer1(ConstIterator1* p1, ConstIterator1* _Right)
     {
-        byte result;
-        if (!IteratorEquals1(p1, _Right))
-        {
-            result = 1;
-        }
-        else
-        {
-            result = 0;
-        }
-        return result != 0;
+        return !IteratorEquals1(p1, _Right);
     }
 
     internal unsafe static Iterator2* InitIterator2(Iterator2* p1, TreeNod2._Node* _Pnode, TreeVal2* _Plist)
@@ -599,31 +581,13 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool IteratorEquals2(ConstIterator2* p1, ConstIterator2* _Right)
     {
-        byte result;
-        if (*(long*)p1 == *(long*)_Right)
-        {
-            result = 1;
-        }
-        else
-        {
-            result = 0;
-        }
-        return result != 0;
+        return *(long*)p1 == *(long*)_Right;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool IteratorsDiffer2(ConstIterator2* p1, ConstIterator2* _Right)
     {
-        byte result;
-        if (!IteratorEquals2(p1, _Right))
-        {
-            result = 1;
-        }
-        else
-        {
-            result = 0;
-        }
-        return result != 0;
+        return !IteratorEquals2(p1, _Right);
     }
 
     internal unsafe static Iterator3* InitIterator3(Iterator3* p1, TreeNod3._Node* _Pnode, TreeVal3* _Plist)
@@ -635,31 +599,13 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool IteratorEquals3(Iterator3* p1, Iterator3* _Right)
     {
-        byte result;
-        if (*(long*)p1 == *(long*)_Right)
-        {
-            result = 1;
-        }
-        else
-        {
-            result = 0;
-        }
-        return result != 0;
+        return *(long*)p1 == *(long*)_Right;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool IteratorsDiffer3(Iterator3* p1, Iterator3* _Right)
     {
-        byte result;
-        if (!IteratorEquals3(p1, _Right))
-        {
-            result = 1;
-        }
-        else
-        {
-            result = 0;
-        }
-        return result != 0;
+        return !IteratorEquals3(p1, _Right);
     }
 
     internal unsafe static Iterator4* InitIterator4(Iterator4* p1, TreeNod4._Node* _Pnode, TreeVal4* _Plist)
@@ -671,31 +617,13 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool IteratorEquals4(Iterator4* p1, Iterator4* _Right)
     {
-        byte result;
-        if (*(long*)p1 == *(long*)_Right)
-        {
-            result = 1;
-        }
-        else
-        {
-            result = 0;
-        }
-        return result != 0;
+        return *(long*)p1 == *(long*)_Right;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool IteratorsDiffer4(Iterator4* p1, Iterator4* _Right)
     {
-        byte result;
-        if (!IteratorEquals4(p1, _Right))
-        {
-            result = 1;
-        }
-        else
-        {
-            result = 0;
-        }
-        return result != 0;
+        return !IteratorEquals4(p1, _Right);
     }
 
     internal unsafe static char* AllocateChars(CharAllocator* p1, ulong _Count)
@@ -1028,16 +956,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool AllocatorsDiffer(CharAllocator* _Left, CharAllocator* _Right)
     {
-        byte result;
-        if (!AllocatorsEqual(_Left, _Right))
-        {
-            result = 1;
-        }
-        else
-        {
-            result = 0;
-        }
-        return result != 0;
+        return !AllocatorsEqual(_Left, _Right);
     }
 
     internal unsafe static CharAllocator* ForwardAllocator(CharAllocator* _Arg)
@@ -1139,16 +1058,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool StringIteratorsDiffer(ConstStringIterator* p1, ConstStringIterator* _Right)
     {
-        byte result;
-        if (!StringIteratorsEqual(p1, _Right))
-        {
-            result = 1;
-        }
-        else
-        {
-            result = 0;
-        }
-        return result != 0;
+        return !StringIteratorsEqual(p1, _Right);
     }
 
     internal unsafe static long* KeyOf1(TreeNod1._Node* _Pnode)
@@ -1160,16 +1070,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool LessThan(LessLong* p1, long* _Left, long* _Right)
     {
-        byte result;
-        if (*_Left < *_Right)
-        {
-            result = 1;
-        }
-        else
-        {
-            result = 0;
-        }
-        return result != 0;
+        return *_Left < *_Right;
     }
 
     internal unsafe static long* KeyOf2(TreeNod2._Node* _Pnode)
@@ -1195,16 +1096,7 @@ internal partial class Module1
     internal unsafe static bool StringIteratorsEqual(ConstStringIterator* p1, ConstStringIterator* _Right)
     {
         CheckCompatible(p1, _Right);
-        byte result;
-        if (*(long*)p1 == *(long*)_Right)
-        {
-            result = 1;
-        }
-        else
-        {
-            result = 0;
-        }
-        return result != 0;
+        return *(long*)p1 == *(long*)_Right;
     }
 
     internal unsafe static InsertResult2* InitInsertResult2(InsertResult2* p1, Iterator2* _Val1, bool* _Val2)
@@ -1673,16 +1565,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool NeedsInitialization()
     {
-        int result;
-        if ((HasPerProcess() && !initializedPerProcess) || (HasNative() && !initializedNative && __native_startup_state == __enative_startup_state.__uninitialized))
-        {
-            result = 1;
-        }
-        else
-        {
-            result = 0;
-        }
-        return (byte)result != 0;
+        return (HasPerProcess() && !initializedPerProcess) || (HasNative() && !initializedNative && __native_startup_state == __enative_startup_state.__uninitialized);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -1912,16 +1795,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool HasCookie()
     {
-        int result;
-        if (CookieTarget() != null)
-        {
-            result = 1;
-        }
-        else
-        {
-            result = 0;
-        }
-        return (byte)result != 0;
+        return CookieTarget() != null;
     }
 
     [DebuggerStepThrough]
