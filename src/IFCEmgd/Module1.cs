@@ -270,8 +270,7 @@ internal partial class Module1
 
     internal unsafe static void* @new(ulong __unnamed000, void* _Where)
     {
-        void* result = _Where;
-        return result;
+        return _Where;
     }
 
     internal unsafe static void delete(void* p0, void* p1)
@@ -359,8 +358,7 @@ internal partial class Module1
     internal unsafe static StringIterator* GetBeginIterator(wstring* p1, StringIterator* __that)
     {
         InitStringIterator(__that, StringBuffer(p1), (_Container_base0*)p1);
-        StringIterator* result = __that;
-        return result;
+        return __that;
     }
 
     internal unsafe static wstring* AssignString(wstring* p1, char* _Ptr)
@@ -424,8 +422,7 @@ internal partial class Module1
     internal unsafe static Iterator1* TreeBegin1(Tree1* p1, Iterator1* __result)
     {
         InitIterator1(__result, (TreeNod1._Node*)*(long*)Leftmost1(p1), (TreeVal1*)p1);
-        Iterator1* result = __result;
-        return result;
+        return __result;
     }
 
     [SpecialName]
@@ -442,8 +439,7 @@ internal partial class Module1
     internal unsafe static Iterator2* TreeBegin2(Tree2* p1, Iterator2* __result)
     {
         InitIterator2(__result, (TreeNod2._Node*)*(long*)Leftmost2(p1), (TreeVal2*)p1);
-        Iterator2* result = __result;
-        return result;
+        return __result;
     }
 
     [SpecialName]
@@ -460,8 +456,7 @@ internal partial class Module1
     internal unsafe static Iterator3* TreeBegin3(Tree3* p1, Iterator3* __result)
     {
         InitIterator3(__result, (TreeNod3._Node*)*(long*)Leftmost3(p1), (TreeVal3*)p1);
-        Iterator3* result = __result;
-        return result;
+        return __result;
     }
 
     [SpecialName]
@@ -478,8 +473,7 @@ internal partial class Module1
     internal unsafe static Iterator4* TreeBegin4(Tree4* p1, Iterator4* __result)
     {
         InitIterator4(__result, (TreeNod4._Node*)*(long*)Leftmost4(p1), (TreeVal4*)p1);
-        Iterator4* result = __result;
-        return result;
+        return __result;
     }
 
     [SpecialName]
@@ -740,8 +734,7 @@ internal partial class Module1
     internal unsafe static ConstIterator1* IncrementConstIterator1(ConstIterator1* p1)
     {
         NextNode1((RawIterator1*)p1);
-        ConstIterator1* result = p1;
-        return result;
+        return p1;
     }
 
     internal unsafe static TreeNod1._Node* NodeOf1(RawIterator1* p1)
@@ -759,8 +752,7 @@ internal partial class Module1
     internal unsafe static ConstIterator2* IncrementConstIterator2(ConstIterator2* p1)
     {
         NextNode2((RawIterator2*)p1);
-        ConstIterator2* result = p1;
-        return result;
+        return p1;
     }
 
     internal unsafe static TreeNod2._Node* NodeOf2(RawIterator2* p1)
@@ -772,8 +764,7 @@ internal partial class Module1
     internal unsafe static Iterator3* IncrementIterator3(Iterator3* p1)
     {
         NextNode3((RawIterator3*)p1);
-        Iterator3* result = p1;
-        return result;
+        return p1;
     }
 
     internal unsafe static RawIterator3* InitRawIterator3(RawIterator3* p1, TreeNod3._Node* _Pnode, TreeVal3* _Plist)
@@ -792,8 +783,7 @@ internal partial class Module1
     internal unsafe static Iterator4* IncrementIterator4(Iterator4* p1)
     {
         NextNode4((RawIterator4*)p1);
-        Iterator4* result = p1;
-        return result;
+        return p1;
     }
 
     internal unsafe static RawIterator4* InitRawIterator4(RawIterator4* p1, TreeNod4._Node* _Pnode, TreeVal4* _Plist)
@@ -936,8 +926,7 @@ internal partial class Module1
     internal unsafe static InsertResult1* InsertPair1(Tree1* p1, InsertResult1* __result1, Pair1* _Val)
     {
         InsertNode1(p1, __result1, BuyNode1((TreeVal1*)p1, MovePair1(_Val)), false);
-        InsertResult1* result = __result1;
-        return result;
+        return __result1;
     }
 
     internal unsafe static Pair2* InitPair2(Pair2* p1, long* _Val1, STRUCT__IFC__ITEM** _Val2)
@@ -949,8 +938,7 @@ internal partial class Module1
     internal unsafe static InsertResult2* InsertPair2(Tree2* p1, InsertResult2* __result1, Pair2* _Val)
     {
         InsertNode2(p1, __result1, BuyNode2((TreeVal2*)p1, MovePair2(_Val)), false);
-        InsertResult2* result = __result1;
-        return result;
+        return __result1;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -961,20 +949,17 @@ internal partial class Module1
 
     internal unsafe static CharAllocator* ForwardAllocator(CharAllocator* _Arg)
     {
-        CharAllocator* result = _Arg;
-        return result;
+        return _Arg;
     }
 
     internal unsafe static wstring* ForwardString(wstring* _Arg)
     {
-        wstring* result = _Arg;
-        return result;
+        return _Arg;
     }
 
     internal unsafe static NodeValue1* ForwardNodeValue1(NodeValue1* _Val)
     {
-        NodeValue1* result = _Val;
-        return result;
+        return _Val;
     }
 
     internal unsafe static void DestroyNodeValue1(ValueAllocator1* _Alval, NodeValue1* _Pdest)
@@ -989,8 +974,7 @@ internal partial class Module1
 
     internal unsafe static NodeValue2* ForwardNodeValue2(NodeValue2* _Val)
     {
-        NodeValue2* result = _Val;
-        return result;
+        return _Val;
     }
 
     internal unsafe static void DestroyNodeValue2(ValueAllocator2* _Alval, NodeValue2* _Pdest)
@@ -1005,8 +989,7 @@ internal partial class Module1
 
     internal unsafe static STRUCT__IFC__ITEM** ForwardItemValue(STRUCT__IFC__ITEM** _Val)
     {
-        STRUCT__IFC__ITEM** result = _Val;
-        return result;
+        return _Val;
     }
 
     internal unsafe static void DestroyItemValue(ValueAllocator3* _Alval, STRUCT__IFC__ITEM** _Pdest)
@@ -1021,8 +1004,7 @@ internal partial class Module1
 
     internal unsafe static long* ForwardLongValue(long* _Val)
     {
-        long* result = _Val;
-        return result;
+        return _Val;
     }
 
     internal unsafe static void DestroyLongValue(ValueAllocator4* _Alval, long* _Pdest)
@@ -1088,8 +1070,7 @@ internal partial class Module1
     internal unsafe static Iterator1* DecrementIterator1(Iterator1* p1)
     {
         DecrementConstIterator1((ConstIterator1*)p1);
-        Iterator1* result = p1;
-        return result;
+        return p1;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -1108,15 +1089,13 @@ internal partial class Module1
     internal unsafe static Iterator2* DecrementIterator2(Iterator2* p1)
     {
         DecrementConstIterator2((ConstIterator2*)p1);
-        Iterator2* result = p1;
-        return result;
+        return p1;
     }
 
     internal unsafe static ConstIterator1* DecrementConstIterator1(ConstIterator1* p1)
     {
         PreviousNode1((RawIterator1*)p1);
-        ConstIterator1* result = p1;
-        return result;
+        return p1;
     }
 
     internal unsafe static void CheckCompatible(ConstStringIterator* p1, ConstStringIterator* p2)
@@ -1126,8 +1105,7 @@ internal partial class Module1
     internal unsafe static ConstIterator2* DecrementConstIterator2(ConstIterator2* p1)
     {
         PreviousNode2((RawIterator2*)p1);
-        ConstIterator2* result = p1;
-        return result;
+        return p1;
     }
 
     internal unsafe static ulong MaxNodeCount1(ValueAllocator1* p1)
@@ -1206,32 +1184,27 @@ internal partial class Module1
 
     internal unsafe static long* MoveLong(long* _Arg)
     {
-        long* result = _Arg;
-        return result;
+        return _Arg;
     }
 
     internal unsafe static char** MoveChars(char** _Arg)
     {
-        char** result = _Arg;
-        return result;
+        return _Arg;
     }
 
     internal unsafe static Pair1* MovePair1(Pair1* _Arg)
     {
-        Pair1* result = _Arg;
-        return result;
+        return _Arg;
     }
 
     internal unsafe static STRUCT__IFC__ITEM** MoveItem(STRUCT__IFC__ITEM** _Arg)
     {
-        STRUCT__IFC__ITEM** result = _Arg;
-        return result;
+        return _Arg;
     }
 
     internal unsafe static Pair2* MovePair2(Pair2* _Arg)
     {
-        Pair2* result = _Arg;
-        return result;
+        return _Arg;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -1242,8 +1215,7 @@ internal partial class Module1
 
     internal unsafe static sbyte* MoveBytes(sbyte* _Arg)
     {
-        sbyte* result = _Arg;
-        return result;
+        return _Arg;
     }
 
     internal unsafe static long* KeyFromValue1(NodeValue1* _Val)
@@ -1289,20 +1261,17 @@ internal partial class Module1
 
     internal unsafe static Iterator1* MoveIterator1(Iterator1* _Arg)
     {
-        Iterator1* result = _Arg;
-        return result;
+        return _Arg;
     }
 
     internal unsafe static bool* MoveFlag(bool* _Arg)
     {
-        bool* result = _Arg;
-        return result;
+        return _Arg;
     }
 
     internal unsafe static Iterator2* MoveIterator2(Iterator2* _Arg)
     {
-        Iterator2* result = _Arg;
-        return result;
+        return _Arg;
     }
 
     internal unsafe static void* DestructPairWithFlags(NodeValue1* p1, uint __flags)
@@ -1312,8 +1281,7 @@ internal partial class Module1
         {
             delete(p1);
         }
-        void* result = p1;
-        return result;
+        return p1;
     }
 
     internal unsafe static void DestructPairMembers(NodeValue1* _This)
@@ -1336,8 +1304,7 @@ internal partial class Module1
     internal unsafe static StringIterator* IncrementStringIterator(StringIterator* p1)
     {
         IncrementConstStringIterator((ConstStringIterator*)p1);
-        StringIterator* result = p1;
-        return result;
+        return p1;
     }
 
     internal unsafe static char* DereferenceConstStringIterator(ConstStringIterator* p1)
@@ -1364,32 +1331,27 @@ internal partial class Module1
 
     internal unsafe static Iterator1* ForwardIterator1(Iterator1* _Arg)
     {
-        Iterator1* result = _Arg;
-        return result;
+        return _Arg;
     }
 
     internal unsafe static bool* ForwardFlag(bool* _Arg)
     {
-        bool* result = _Arg;
-        return result;
+        return _Arg;
     }
 
     internal unsafe static Iterator2* ForwardIterator2(Iterator2* _Arg)
     {
-        Iterator2* result = _Arg;
-        return result;
+        return _Arg;
     }
 
     internal unsafe static long* ForwardLong(long* _Arg)
     {
-        long* result = _Arg;
-        return result;
+        return _Arg;
     }
 
     internal unsafe static STRUCT__IFC__ITEM** ForwardItem(STRUCT__IFC__ITEM** _Arg)
     {
-        STRUCT__IFC__ITEM** result = _Arg;
-        return result;
+        return _Arg;
     }
 
     internal unsafe static char* StringData(wstring* p1)
@@ -1446,8 +1408,7 @@ internal partial class Module1
     internal unsafe static Iterator1* FindKey1(Tree1* p1, Iterator1* __result, long* _Keyval)
     {
         InitIterator1(__result, FindNode1(p1, _Keyval), (TreeVal1*)p1);
-        Iterator1* result = __result;
-        return result;
+        return __result;
     }
 
     internal unsafe static NodeValue1* DereferenceIteratorValue1(Iterator1* p1)
@@ -1471,8 +1432,7 @@ internal partial class Module1
     internal unsafe static Iterator2* IncrementIterator2(Iterator2* p1)
     {
         IncrementConstIterator2((ConstIterator2*)p1);
-        Iterator2* result = p1;
-        return result;
+        return p1;
     }
 
     internal unsafe static NodeValue1* DereferenceConstIterator1(ConstIterator1* p1)
