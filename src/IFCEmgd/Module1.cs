@@ -303,7 +303,7 @@ internal partial class Module1
 
     internal unsafe static void CopyWideChar(char* _Left, char* _Right)
     {
-        *(short*)_Left = *(short*)_Right;
+        *_Left = *_Right;
     }
 
     internal unsafe static void AdoptIterator(_Iterator_base0* _This, void* _Parent)
@@ -1362,8 +1362,7 @@ internal partial class Module1
 
     internal unsafe static char_buffer* InitInteropBuffer(char_buffer* _LVal, ulong _size)
     {
-        sbyte* sByte = (sbyte*)malloc(_size);
-        *(long*)_LVal = (long)sByte;
+        *(long*)_LVal = (long)malloc(_size);
         return _LVal;
     }
 
@@ -1374,16 +1373,13 @@ internal partial class Module1
 
     internal unsafe static sbyte* GetInteropBuffer(char_buffer* p1)
     {
-        sbyte* sByte = (sbyte*)*(long*)p1;
-        return sByte;
+        return (sbyte*)*(long*)p1;
     }
 
     internal unsafe static sbyte* ReleaseInteropBuffer(char_buffer* p1)
     {
-        sbyte* sByte;
-        sbyte* sByte1 = (sbyte*)*(long*)p1;
+        sbyte* sByte = (sbyte*)*(long*)p1;
         *(long*)p1 = 0L;
-        sByte = sByte1;
         return sByte;
     }
 
@@ -1456,42 +1452,15 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsSafeForManagedCode()
     {
-        int result;
         if (__native_dllmain_reason == uint.MaxValue)
         {
-            result = 0;
+            return true;
         }
-        else
-        {
-            result = 1;
-        }
-        if ((byte)result == 0)
+        if (__native_vcclrit_reason != uint.MaxValue)
         {
             return true;
         }
-        int result2;
-        if (__native_vcclrit_reason == uint.MaxValue)
-        {
-            result2 = 0;
-        }
-        else
-        {
-            result2 = 1;
-        }
-        if ((byte)result2 != 0)
-        {
-            return true;
-        }
-        int result3;
-        if (__native_dllmain_reason != 1u && __native_dllmain_reason != 0u)
-        {
-            result3 = 1;
-        }
-        else
-        {
-            result3 = 0;
-        }
-        return (byte)result3 != 0;
+        return __native_dllmain_reason != 1u && __native_dllmain_reason != 0u;
     }
 
     internal static void ThrowNestedLoadFailure(Exception innerException, Exception nestedException)
@@ -1701,8 +1670,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal unsafe static gcroot* AllocateGcHandle(gcroot* _This)
     {
-        IntPtr intPtr = (IntPtr)GCHandle.Alloc(null);
-        *(long*)_This = (long)intPtr.ToPointer();
+        *(long*)_This = (long)(IntPtr)GCHandle.Alloc(null);
         return _This;
     }
 
@@ -1846,8 +1814,7 @@ internal partial class Module1
         int result = 0;
         if (AcquireInitGuard())
         {
-            IntPtr intPtr = Marshal.AllocHGlobal(256);
-            __onexitbegin_m = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
+            __onexitbegin_m = (delegate*<void>*)EncodePointer(Marshal.AllocHGlobal(256).ToPointer());
             __onexitend_m = __onexitbegin_m;
             __exit_list_size_m = 32uL;
             result = 1;
@@ -1861,8 +1828,7 @@ internal partial class Module1
     {
         if (AcquireInitGuard())
         {
-            IntPtr intPtr = Marshal.AllocHGlobal(256);
-            __onexitbegin_app_domain = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
+            __onexitbegin_app_domain = (delegate*<void>*)EncodePointer(Marshal.AllocHGlobal(256).ToPointer());
             __onexitend_app_domain = __onexitbegin_app_domain;
             __exit_list_size_app_domain = 32uL;
         }
