@@ -628,7 +628,7 @@ internal partial class Module1
 
     internal unsafe static ulong MaxCharCount(CharAllocator* p1)
     {
-        ulong count = 9223372036854775807uL;
+        ulong count = long.MaxValue;
         ulong result = (0uL < count) ? count : 1uL;
         return result;
     }
@@ -1465,7 +1465,7 @@ internal partial class Module1
 
     internal static void ThrowNestedLoadFailure(Exception innerException, Exception nestedException)
     {
-        throw new ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
+        throw new ModuleLoadExceptionHandlerException(ModuleLoadException.Nested, innerException, nestedException);
     }
 
     internal static void ThrowLoadFailure(string errorMessage)
@@ -1486,7 +1486,7 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal unsafe static int DoNothing(void* cookie)
     {
-        GC.KeepAlive(2147483647);
+        GC.KeepAlive(int.MaxValue);
         return 0;
     }
 
