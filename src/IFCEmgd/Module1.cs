@@ -1581,9 +1581,9 @@ internal partial class Module1
     {
         if (handlerRegistered != 0 && Interlocked.Exchange(ref unloadGuard, 1) == 0)
         {
-            int num = Interlocked.Decrement(ref appDomainCount);
+            int domainsLeft = Interlocked.Decrement(ref appDomainCount);
             RunAppExitCallback();
-            if (num == 0)
+            if (domainsLeft == 0)
             {
                 UninitializeDefaultDomain();
             }
@@ -1597,9 +1597,9 @@ internal partial class Module1
     {
         try
         {
-            int num = Interlocked.Decrement(ref appDomainCount);
+            int domainsLeft = Interlocked.Decrement(ref appDomainCount);
             RunAppExitCallback();
-            if (num == 0)
+            if (domainsLeft == 0)
             {
                 UninitializeDefaultDomain();
             }
@@ -1632,7 +1632,7 @@ internal partial class Module1
     [SecurityCritical]
     internal unsafe static void LoadNativeModule(LanguageSupport* _This)
     {
-        bool flag = false;
+        bool domainCounted = false;
         RuntimeHelpers.PrepareConstrainedRegions();
         try
         {
@@ -1644,13 +1644,13 @@ internal partial class Module1
             finally
             {
                 Interlocked.Increment(ref appDomainCount);
-                flag = true;
+                domainCounted = true;
             }
             InitializeModule(_This);
         }
         catch (Exception innerException)
         {
-            if (flag)
+            if (domainCounted)
             {
                 CleanupAfterLoadFailure(_This, innerException);
             }
@@ -1658,7 +1658,7 @@ internal partial class Module1
         }
         catch
         {
-            if (flag)
+            if (domainCounted)
             {
                 CleanupAfterLoadFailure(_This, null);
             }
