@@ -1,8 +1,8 @@
 using System;
 using System.Runtime.InteropServices;
 
-// The members of Module1 that the decompiled file calls but does not hold: the module's IFC state,
-// the STL internals of its trees and strings (Visual C++ 2010 x64 layouts) and the C++/CLI start-up.
+// Module1's IFC state, the STL internals of its trees and strings (Visual C++ 2010 x64 layouts) and
+// the state and steps of the C++/CLI start-up.
 internal partial class Module1
 {
     internal static long globalIfcModel;

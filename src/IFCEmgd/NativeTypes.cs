@@ -102,7 +102,7 @@ internal struct PairBase2 { }
 [StructLayout(LayoutKind.Sequential, Size = 16)]
 internal struct NodeValue2 { }
 
-// pair<iterator, bool> of map 1 and map 2: iterator +0, bool +8
+// pair<iterator, bool> of Map1 and Map2: iterator +0, bool +8
 [StructLayout(LayoutKind.Sequential, Size = 16)]
 internal struct InsertResult1 { }
 [StructLayout(LayoutKind.Sequential, Size = 16)]
@@ -126,7 +126,7 @@ internal struct Traits3 { }
 [StructLayout(LayoutKind.Sequential, Size = 1)]
 internal struct Traits4 { }
 
-// allocators of chars, of map 1, 2, set 3, 4 values
+// allocators of chars and of Map1, Map2, Set3 and Set4 values, then the one DestroyAllocator takes
 [StructLayout(LayoutKind.Sequential, Size = 1)]
 internal struct CharAllocator { }
 [StructLayout(LayoutKind.Sequential, Size = 1)]
